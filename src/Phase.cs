@@ -1,0 +1,9 @@
+namespace App
+{
+    public enum Phase : int
+    {
+        Alpha,
+        Beta,
+        Gamma,
+    }
+}

@@ -1,0 +1,11 @@
+namespace App
+{
+    public enum Rank : int
+    {
+        Unset,
+        First,
+        Second,
+        Third,
+        Fourth,
+    }
+}

@@ -1,0 +1,265 @@
+using System;
+using System.Collections.Generic;
+using System.Net.Sockets;
+using System.Windows;
+using System.Windows.Browser;
+using System.Windows.Controls;
+
+namespace App
+{
+    public sealed partial class GamePage2 : Page
+    {
+        private static bool MatchesBlankCode(ValueCapture e) { return !CardUtilities.IsJoker(e); }
+        private static int GetItemKind(ValueCapture e) { return e.GetInitialValue(); }
+        /// <summary>
+        /// A joker always matches. Any other card matches only when its target equals expectedTag.
+        /// </summary>
+        private bool MatchesTagOrCode(ValueCapture e) { if (!CardUtilities.IsJoker(e)) { return e.GetTarget() == this.expectedTag; } else return true; }
+        private static bool MatchesBlankCodeChecked(ValueCapture e) { return CardUtilities.IsJoker(e); }
+        private static int GetItemCode(ValueCapture e) { return e.GetInitialValue(); }
+        /// <summary>
+        /// A joker always matches. Any other card is rejected only when its target equals
+        /// expectedTag and it is the same card as currentItem.
+        /// </summary>
+        private bool MatchesTagAndCode(ValueCapture e) { if (!CardUtilities.IsJoker(e)) { if (e.GetTarget() == this.expectedTag) { return !CardUtilities.CardsEqual(e, currentItem); } } return true; }
+        /// <summary>
+        /// A joker always matches. Any other card matches only when it equals currentItem.
+        /// </summary>
+        private bool MatchesCodeOrBlank(ValueCapture e) { if (!CardUtilities.IsJoker(e)) { return CardUtilities.CardsEqual(e, currentItem); } return true; }
+        private static int GetItemCodeOnly(ValueCapture e) { return e.GetInitialValue(); }
+        private static Rank GetItemTag(ValueCapture e) { return e.GetTarget(); }
+        private static int GetItemKindOnly(ValueCapture e) { return e.GetInitialValue(); }
+        private static bool MatchesBlankState(ValueCapture e) { return !CardUtilities.IsJoker(e); }
+        private static Rank GetItemOwner(ValueCapture e) { return e.GetTarget(); }
+        private static bool IsBlank(ValueCapture e) { return CardUtilities.IsJoker(e); }
+        private static Rank GetItemOwnerOnly(ValueCapture e) { return e.GetTarget(); }
+        private sealed class ConnectContext
+        {
+            public SocketAsyncEventArgs SocketEventArgs;
+            public ConnectContext() { }
+            /// <summary>
+            /// SocketEventArgs must be assigned before this is called.
+            /// </summary>
+            public void ShowSocketError() { HtmlPage.Window.Alert(ResourceStrings.ReadString(24141) + SocketEventArgs.SocketError.ToString());
+            }
+        }
+        private sealed class ReceiveContext
+        {
+            public string Payload;
+            public GamePage2 OwnerPage;
+            public ReceiveContext() { }
+            public void Pump()
+            {
+                // Text arriving in pieces is buffered. Each complete framed message is applied in
+                // order, and a trailing partial one waits for the next payload.
+                this.OwnerPage.loadState.Append(Payload);
+                while (this.OwnerPage.loadState.HasCompleteMessage())
+                {
+                    // ApplyState reads statusText, so it must be set before each apply.
+                    this.OwnerPage.statusText = this.OwnerPage.loadState.ExtractMessage();
+                    this.OwnerPage.ApplyState();
+                }
+            }
+        }
+        private sealed class ClickContext
+        {
+            public ValueCapture TargetItem;
+            public GamePage2 OwnerPage;
+            public ClickContext() { }
+            /// <summary>
+            /// Unlike the page helpers, a joker never matches here. TargetItem must be set before
+            /// use.
+            /// </summary>
+            public bool MatchesItem(ValueCapture e) { if (!CardUtilities.IsJoker(e)) { return e.GetTarget() == TargetItem.GetTarget(); } return false; }
+            public bool MatchesItemFallback(ValueCapture e) { if (!CardUtilities.IsJoker(e)) { return e.GetTarget() == TargetItem.GetTarget(); } return false; }
+        }
+        private sealed class ItemFilter
+        {
+            public ValueCapture FilterItem;
+            public ItemFilter() { }
+            /// <summary>
+            /// A joker never matches. FilterItem must be set before use.
+            /// </summary>
+            public bool Matches(ValueCapture e) { if (!CardUtilities.IsJoker(e)) { return e.GetTarget() == FilterItem.GetTarget(); } return false; }
+        }
+    }
+    internal sealed class StreamBuffer
+    {
+        private string buffer = "";
+        public StreamBuffer() { }
+        public bool HasCompleteMessage()
+        {
+            // The search for '|' starts at index 2, so a '|' in the first two characters never
+            // opens a frame.
+            int e = this.buffer.IndexOf('|', 2);
+            int h = -1;
+            // The length check keeps the start index for '/' inside the buffer. A message is
+            // complete only when both '|' and a later '/' exist.
+            if (this.buffer.Length > e + 2) h = this.buffer.IndexOf('/', e + 2);
+            if (e == -1 || h == -1) return false;
+            else return true;
+        }
+        public void Append(string e)
+        {
+            this.buffer += e;
+        }
+        public string ExtractMessage()
+        {
+            // Call only after HasCompleteMessage returns true. Otherwise the indexes may be -1 and
+            // Substring throws.
+            int e = this.buffer.IndexOf('|', 2);
+            int h = this.buffer.IndexOf('/', e + 2);
+            // The frame runs from the '|' through two characters past the '/'. With '|' at 5 and
+            // '/' at 12 it is 10 characters (positions 5 to 14), and the returned text is
+            // positions 8 to 13. Replace removes every copy of that frame text from the buffer,
+            // not only the first.
+            string i = this.buffer.Substring(e, h - e + 3);
+            this.buffer = this.buffer.Replace(i, "");
+            i = i.Substring(3, i.Length - 4);
+            return i;
+        }
+    }
+    internal sealed class ValueTable
+    {
+        private List<int> values = new List<int>();
+        private List<string> keys = new List<string>();
+        public ValueTable() { }
+        /// <summary>
+        /// Duplicate keys are allowed. Get and Set only ever reach the first entry with that key.
+        /// </summary>
+        public void Put(string e, int h)
+        {
+            values.Add(h);
+            keys.Add(e);
+        }
+        /// <summary>
+        /// Only the values are cleared. The keys and their order stay.
+        /// </summary>
+        public void ResetValues()
+        {
+            for (int e = 0; e < values.Count; e++) values[e] = 0;
+        }
+        /// <summary>
+        /// An unknown key changes nothing.
+        /// </summary>
+        public void SetValue(string e, int h)
+        {
+            for (int i = 0; i < keys.Count; i++)
+            {
+                if (keys[i].Equals(e))
+                {
+                    values[i] = h;
+                    return;
+                }
+            }
+        }
+        /// <summary>
+        /// An unknown key returns 0, the same as a stored zero.
+        /// </summary>
+        public int GetValue(string e)
+        {
+            int h = 0;
+            for (int i = 0; i < keys.Count; i++)
+            {
+                if (keys[i].Equals(e))
+                {
+                    h = values[i];
+                    break;
+                }
+            }
+            return h;
+        }
+    }
+    public sealed class ProgressDialog : ChildWindow
+    {
+        public static bool IsShown;
+        static int animationStep = 0;
+        private static System.Windows.Threading.DispatcherTimer updateTimer;
+        internal Grid RootGrid;
+        internal ProgressBar LoadProgress;
+        internal TextBlock StatusText;
+        private bool _contentLoaded;
+        public ProgressDialog()
+        {
+            this.InitializeComponent();
+            ProgressDialog.IsShown = true;
+            // The timer is static, so each new dialog replaces it. Only the latest dialog's tick
+            // handler is started and stopped.
+            ProgressDialog.updateTimer = new System.Windows.Threading.DispatcherTimer();
+            ProgressDialog.updateTimer.Tick += new EventHandler(this.timerUpdate_Tick);
+            ProgressDialog.updateTimer.Interval = new TimeSpan(0, 0, 3);
+        }
+        private void OKButton_Click(object sender, RoutedEventArgs e) { this.DialogResult = true; }
+        private void CancelButton_Click(object sender, RoutedEventArgs e) { this.DialogResult = false; }
+        protected override void OnOpened()
+        {
+            base.OnOpened();
+            // Restart the animation from the first step every time the dialog opens.
+            ProgressDialog.animationStep = 0;
+            ProgressDialog.updateTimer.Start();
+            ChildWindowLayout.ResetChildOffset(this);
+        }
+        protected override void OnGotFocus(RoutedEventArgs e)
+        {
+            base.OnGotFocus(e);
+            ChildWindowLayout.ResetChildOffset(this);
+        }
+        protected override void OnClosed(EventArgs e)
+        {
+            base.OnClosed(e);
+            ProgressDialog.updateTimer.Stop();
+            ProgressDialog.IsShown = false;
+            // Re-enable the root visual when the dialog closes so the page accepts input again.
+            Application.Current.RootVisual.SetValue(Control.IsEnabledProperty, true);
+        }
+        private void timerUpdate_Tick(object sender, EventArgs e)
+        {
+            // Each tick moves the bar a quarter and flips its direction, so the bar appears to
+            // bounce while the player waits.
+            if (ProgressDialog.animationStep == 0)
+            {
+                this.LoadProgress.FlowDirection = FlowDirection.RightToLeft;
+                this.LoadProgress.Value = 0;
+                ProgressDialog.animationStep += 1;
+            }
+            else if (ProgressDialog.animationStep == 1)
+            {
+                this.LoadProgress.FlowDirection = FlowDirection.LeftToRight;
+                this.LoadProgress.Value = 25;
+                ProgressDialog.animationStep += 1;
+            }
+            else if (ProgressDialog.animationStep == 2)
+            {
+                this.LoadProgress.FlowDirection = FlowDirection.RightToLeft;
+                this.LoadProgress.Value = 50;
+                ProgressDialog.animationStep += 1;
+            }
+            else if (ProgressDialog.animationStep == 3)
+            {
+                this.LoadProgress.FlowDirection = FlowDirection.LeftToRight;
+                this.LoadProgress.Value = 75;
+                ProgressDialog.animationStep += 1;
+            }
+            else if (ProgressDialog.animationStep == 4)
+            {
+                this.LoadProgress.FlowDirection = FlowDirection.RightToLeft;
+                this.LoadProgress.Value = 100;
+                // Adding 2 moves the step to 6, so the next tick falls to the reset branch. One
+                // full cycle is six ticks, 18 seconds at the 3-second interval.
+                ProgressDialog.animationStep += 2;
+            }
+            else
+            {
+                this.LoadProgress.FlowDirection = FlowDirection.LeftToRight;
+                this.LoadProgress.Value = 0;
+                ProgressDialog.animationStep = 0;
+            }
+        }
+        [System.Diagnostics.DebuggerNonUserCode()]
+        public void InitializeComponent() { if (_contentLoaded) { return; } _contentLoaded = true; global::System.Windows.Application.LoadComponent(this, new global::System.Uri(ResourceStrings.ReadString(12311), global::System.UriKind.Relative));
+        this.RootGrid = (global::System.Windows.Controls.Grid)this.FindName(ResourceStrings.ReadString(88));
+        this.LoadProgress = (global::System.Windows.Controls.ProgressBar)this.FindName(ResourceStrings.ReadString(12396));
+        this.StatusText = (global::System.Windows.Controls.TextBlock)this.FindName(ResourceStrings.ReadString(12421));
+    }
+    }
+}
