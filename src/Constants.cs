@@ -5,7 +5,7 @@ using System.Text;
 
 namespace App
 {
-    internal sealed class Constants
+    internal sealed partial class Constants
     {
         internal static byte[] resourceBytes;
 

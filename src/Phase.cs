@@ -5,5 +5,6 @@ namespace App
         Alpha,
         Beta,
         Gamma,
+        SimpleModule,
     }
 }

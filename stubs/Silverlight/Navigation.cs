@@ -1,0 +1,24 @@
+// Stand-in for the Silverlight SDK's System.Windows.Navigation (System.Windows.Controls.Navigation.dll).
+using System;
+
+namespace System.Windows.Navigation
+{
+    public sealed class NavigationEventArgs : EventArgs
+    {
+        public Uri Uri { get; internal set; }
+    }
+
+    public abstract class UriMapperBase
+    {
+        public abstract Uri MapUri(Uri uri);
+    }
+
+    /// <summary>No mapping is added from code, so every address maps to itself.</summary>
+    public sealed class UriMapper : UriMapperBase
+    {
+        public override Uri MapUri(Uri uri)
+        {
+            return uri;
+        }
+    }
+}

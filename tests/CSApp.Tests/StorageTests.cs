@@ -1,0 +1,162 @@
+using App;
+using Xunit;
+
+namespace CSApp.Tests
+{
+    /// <summary>
+    /// The stores keep static state and share isolated storage, so their tests run one at a time.
+    /// </summary>
+    [CollectionDefinition("Isolated storage", DisableParallelization = true)]
+    public class IsolatedStorageCollection
+    {
+    }
+
+    [Collection("Isolated storage")]
+    public class SettingsStoreTests
+    {
+        private const string FileName = "CacheCookies.xml";
+
+        private static void SetEveryOption()
+        {
+            SettingsStore.OptionTwo = true;
+            SettingsStore.OptionThree = true;
+            SettingsStore.OptionFour = true;
+            SettingsStore.OptionFive = true;
+            SettingsStore.OptionSix = true;
+            SettingsStore.OptionNine = true;
+            SettingsStore.Level = 2;
+        }
+
+        private static void AssertDefaults()
+        {
+            Assert.False(SettingsStore.OptionTwo);
+            Assert.False(SettingsStore.OptionThree);
+            Assert.False(SettingsStore.OptionFour);
+            Assert.False(SettingsStore.OptionFive);
+            Assert.False(SettingsStore.OptionSix);
+            Assert.False(SettingsStore.OptionNine);
+            Assert.Equal(0, SettingsStore.Level);
+        }
+
+        [Fact]
+        public void SavedOptionsAreLoadedBack()
+        {
+            using (new IsolatedStorageScope(FileName))
+            {
+                SettingsStore.SaveSettings(true);
+                SettingsStore.OptionTwo = true;
+                SettingsStore.OptionFour = true;
+                SettingsStore.OptionNine = true;
+                SettingsStore.Level = 2;
+                SettingsStore.SaveSettings(false);
+                SettingsStore.OptionTwo = SettingsStore.OptionFour = SettingsStore.OptionNine = false;
+                SettingsStore.OptionThree = SettingsStore.OptionFive = SettingsStore.OptionSix = true;
+                SettingsStore.Level = 1;
+
+                SettingsStore.LoadSettings();
+
+                Assert.True(SettingsStore.OptionTwo);
+                Assert.False(SettingsStore.OptionThree);
+                Assert.True(SettingsStore.OptionFour);
+                Assert.False(SettingsStore.OptionFive);
+                Assert.False(SettingsStore.OptionSix);
+                Assert.True(SettingsStore.OptionNine);
+                Assert.Equal(2, SettingsStore.Level);
+            }
+        }
+
+        [Theory]
+        [InlineData("0.2", "1")]
+        [InlineData("0.1", "3")]
+        public void AnotherVersionOrADataBaseTypeOutOfRangeResetsEveryOption(string version, string dataBaseType)
+        {
+            using (new IsolatedStorageScope(FileName))
+            {
+                IsolatedStorageScope.Write(FileName,
+                    "<Cache version=\"" + version + "\"><UseCache>true</UseCache><DataBaseType>" + dataBaseType + "</DataBaseType>" +
+                    "<RememberMeUsername>true</RememberMeUsername><RememberMePassword>true</RememberMePassword>" +
+                    "<UseCertificate>true</UseCertificate><RememberMe>true</RememberMe><AutoLogin>true</AutoLogin></Cache>");
+                SetEveryOption();
+
+                SettingsStore.LoadSettings();
+
+                AssertDefaults();
+                SetEveryOption();
+                SettingsStore.LoadSettings();
+                AssertDefaults();
+            }
+        }
+    }
+
+    [Collection("Isolated storage")]
+    public class InstallRecordTests
+    {
+        private const string FileName = "InstallRecord.xml";
+
+        [Fact]
+        public void ProvisionedTagAndSignatureAreVerifiedBack()
+        {
+            using (new IsolatedStorageScope(FileName))
+            {
+                InstallRecord.Tag = "anna";
+                InstallRecord.Signature = "c2lnbmVk";
+                InstallRecord.Provision(false, false);
+                InstallRecord.Tag = "";
+                InstallRecord.Signature = "";
+
+                InstallRecord.Verify();
+
+                Assert.Equal("anna", InstallRecord.Tag);
+                Assert.Equal("c2lnbmVk", InstallRecord.Signature);
+            }
+        }
+
+        [Fact]
+        public void WithNothingStoredTheDefaultsStay()
+        {
+            using (new IsolatedStorageScope(FileName))
+            {
+                InstallRecord.Tag = "";
+                InstallRecord.Signature = "";
+
+                InstallRecord.Verify();
+
+                Assert.Equal("", InstallRecord.Tag);
+                Assert.Equal("", InstallRecord.Signature);
+            }
+        }
+    }
+
+    [Collection("Isolated storage")]
+    public class ConfigStoreTests
+    {
+        private const string FileName = "Statistics.xml";
+
+        [Fact]
+        public void StatisticsSurviveASaveAndLoadAndAResetClearsThem()
+        {
+            using (new IsolatedStorageScope(FileName))
+            {
+                ConfigStore.Timeout = 7;
+                ConfigStore.Retries = 12;
+                ConfigStore.Spacing = 3;
+                ConfigStore.SaveWithDefaults(false);
+                ConfigStore.Timeout = ConfigStore.Retries = ConfigStore.Spacing = 0;
+
+                ConfigStore.Load();
+
+                Assert.Equal(7, ConfigStore.Timeout);
+                Assert.Equal(12, ConfigStore.Retries);
+                Assert.Equal(3, ConfigStore.Spacing);
+
+                ConfigStore.SaveWithDefaults(true);
+                ConfigStore.Timeout = 99;
+                ConfigStore.Load();
+
+                Assert.Equal(0, ConfigStore.Timeout);
+                Assert.Equal(0, ConfigStore.Retries);
+                Assert.Equal(0, ConfigStore.Spacing);
+            }
+        }
+    }
+}
