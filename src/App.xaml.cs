@@ -1,9 +1,12 @@
 using System.Windows;
+using App;
 
-namespace App
+namespace CSApp
 {
     /// <summary>
-    /// The application: on start-up the shell page becomes the root visual.
+    /// The application: on start-up the shell page becomes the root visual. It stands outside
+    /// namespace App, whose files open that namespace with a using directive that a type named
+    /// App inside it would hide.
     /// </summary>
     public sealed class App : Application
     {

@@ -40,7 +40,7 @@ try {
             var dialogOperation_cs = Dispatcher.BeginInvoke(idleAction);
             if (resetAction == null)
             {
-                resetAction = new Action(NavigateToTop);
+                resetAction = new Action(NavigateHome);
             }
             var operation_cs = Dispatcher.BeginInvoke(resetAction);
             // Set after the alert is queued, so a dropped connection warns the player only once.

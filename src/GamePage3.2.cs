@@ -65,9 +65,9 @@ namespace App {
                 }
 
                 if (count != 0) {
-                    // OrderBy followed by Last takes the candidate with the largest SortKey01.
+                    // OrderBy followed by Last takes the candidate with the largest SelectValue5.
                     // Ties go to the one that sorts last in the stable order.
-                    action = candidates.GetCards(Constants.Get(10054) != 0).OrderBy(SortKey01).Last();
+                    action = candidates.GetCards(Constants.Get(10054) != 0).OrderBy(SelectValue5).Last();
                 } else {
                     // Each slot starts as the placeholder rank. A slot is filled only when its
                     // four-part test passes, and line 67 checks for any filled slot.
@@ -95,11 +95,11 @@ namespace App {
                         }
                         // Count() and then First() enumerate the query twice. openScope.State must
                         // not change between the two calls.
-                        var openMatches = piles[Constants.Get(10258)].GetCards(Constants.Get(10262) != 0).Where(openScope.IsMatch).OrderBy(SortKey02);
+                        var openMatches = piles[Constants.Get(10258)].GetCards(Constants.Get(10262) != 0).Where(openScope.IsMatch).OrderBy(SelectValue6);
                         if (openMatches.Count() != 0) {
                             action = openMatches.First();
                         } else {
-                            var openOthers = piles[Constants.Get(10266)].GetCards(Constants.Get(10270) != 0).Where(Filter01).OrderBy(SortKey03);
+                            var openOthers = piles[Constants.Get(10266)].GetCards(Constants.Get(10270) != 0).Where(MatchesJokerFlag2).OrderBy(SelectValue7);
                             action = openOthers.Count() != 0
                                 ? openOthers.First()
                                 : new ValueCapture(Constants.Get(10274), (Rank)Constants.Get(10278));
@@ -128,11 +128,11 @@ namespace App {
                                 lockedStart += Constants.Get(10454);
                                 lockedScope.State = lockedSuits[lockedStart % Constants.Get(10458)];
                             }
-                            var lockedMatches = piles[Constants.Get(10466)].GetCards(Constants.Get(10470) != 0).Where(lockedScope.IsMatch).OrderBy(SortKey04);
+                            var lockedMatches = piles[Constants.Get(10466)].GetCards(Constants.Get(10470) != 0).Where(lockedScope.IsMatch).OrderBy(SelectValue8);
                             if (lockedMatches.Count() != 0) {
                                 action = lockedMatches.First();
                             } else {
-                                var lockedOthers = piles[Constants.Get(10474)].GetCards(Constants.Get(10478) != 0).Where(Filter02).OrderBy(SortKey05);
+                                var lockedOthers = piles[Constants.Get(10474)].GetCards(Constants.Get(10478) != 0).Where(MatchesJokerFlag3).OrderBy(SelectValue9);
                                 action = lockedOthers.Count() != 0
                                     ? lockedOthers.First()
                                     : new ValueCapture(Constants.Get(10482), (Rank)Constants.Get(10486));
@@ -155,7 +155,7 @@ namespace App {
                                     cell.ExpectedKind = previous.GetTarget();
                                 }
                             }
-                            var sameKind = piles[Constants.Get(10506)].GetCards(Constants.Get(10510) != 0).Where(cell.IsMatchingKind).OrderBy(SortKey06);
+                            var sameKind = piles[Constants.Get(10506)].GetCards(Constants.Get(10510) != 0).Where(cell.IsMatchingKind).OrderBy(SelectValue10);
                             if (sameKind.Count() != 0) {
                                 action = sameKind.First();
                             } else {
@@ -169,7 +169,7 @@ namespace App {
                                     // First() here has no emptiness check. It relies on
                                     // PickRandomPlayer returning a real kind only when a matching
                                     // card exists.
-                                    action = piles[Constants.Get(10526)].GetCards(Constants.Get(10530) != 0).Where(child.IsChildMatch).OrderBy(SortKey07).First();
+                                    action = piles[Constants.Get(10526)].GetCards(Constants.Get(10530) != 0).Where(child.IsChildMatch).OrderBy(SelectValue11).First();
                                 } else {
                                     var choice = new ChoiceState();
                                     choice.Child = child;
@@ -177,9 +177,9 @@ namespace App {
                                     // The query is deferred. choice.Kind is assigned on the next
                                     // line, and nested still sees it because nothing is enumerated
                                     // until line 141.
-                                    var plain = piles[Constants.Get(10534)].GetCards(Constants.Get(10538) != 0).Where(Filter03).OrderBy(SortKey08);
+                                    var plain = piles[Constants.Get(10534)].GetCards(Constants.Get(10538) != 0).Where(MatchesOtherPlayer1).OrderBy(SelectValue12);
                                     choice.Kind = CardUtilities.RandomOtherSuit(currentPlayer);
-                                    var nested = piles[Constants.Get(10542)].GetCards(Constants.Get(10546) != 0).Where(choice.IsNestedMatch).OrderBy(SortKey09);
+                                    var nested = piles[Constants.Get(10542)].GetCards(Constants.Get(10546) != 0).Where(choice.IsNestedMatch).OrderBy(SelectValue13);
                                     // The order of preference is: plain's highest card when the
                                     // pair offset is past the threshold, then nested's lowest card
                                     // if it is under the value limit, then plain's lowest card,
@@ -191,7 +191,7 @@ namespace App {
                                     } else if (plain.Count() != 0) {
                                         action = plain.First();
                                     } else {
-                                        var rest = piles[Constants.Get(10558)].GetCards(Constants.Get(10562) != 0).Where(Filter04).OrderBy(SortKey10);
+                                        var rest = piles[Constants.Get(10558)].GetCards(Constants.Get(10562) != 0).Where(MatchesJokerFlag4).OrderBy(SelectValue14);
                                         action = rest.Count() != 0
                                             ? rest.First()
                                             : new ValueCapture(Constants.Get(10566), (Rank)Constants.Get(10570));
@@ -212,23 +212,23 @@ namespace App {
                 if (piles[Constants.Get(10586)].FindCardIndex(new ValueCapture(Constants.Get(10590), (Rank)Constants.Get(10594)), Constants.Get(10598) != 0) != Constants.Get(10602))
                     sequence += Constants.Get(10606);
                 // The && binds tighter than ||. Either threshold with its own presence check
-                // triggers the switch to the highest Filter05 card.
+                // triggers the switch to the highest MatchesOtherPlayer2 card.
                 if (GetPairOffset(activeMode) + sequence >= Constants.Get(10610) && piles[Constants.Get(10614)].FindCardIndex(new ValueCapture(Constants.Get(10618), (Rank)Constants.Get(10622)), Constants.Get(10626) != 0) != Constants.Get(10630) || GetPairOffset(activeMode) + sequence >= Constants.Get(10634) && IndexOfCell(new ValueCapture(Constants.Get(10638), (Rank)Constants.Get(10642))) != Constants.Get(10646)) {
-                    var highest = piles[Constants.Get(10650)].GetCards(Constants.Get(10654) != 0).Where(Filter05).OrderBy(SortKey11);
+                    var highest = piles[Constants.Get(10650)].GetCards(Constants.Get(10654) != 0).Where(MatchesOtherPlayer2).OrderBy(SelectValue15);
                     if (highest.Count() != 0) {
                         action = highest.Last();
                         reveal = Constants.Get(10658) != 0;
                     }
                 }
-                // When either offset field equals its trigger value, a Filter06 card overrides
+                // When either offset field equals its trigger value, a IsJokerCard2 card overrides
                 // every earlier choice.
                 if (pairOffset == Constants.Get(10662) || defaultOffset == Constants.Get(10666)) {
-                    var valid = piles[Constants.Get(10670)].GetCards(Constants.Get(10674) != 0).Where(Filter06);
+                    var valid = piles[Constants.Get(10670)].GetCards(Constants.Get(10674) != 0).Where(IsJokerCard2);
                     if (valid.Count() != 0) {
                         action = valid.First();
                         reveal = Constants.Get(10678) != 0;
                     } else {
-                        var suited = piles[Constants.Get(10682)].GetCards(Constants.Get(10686) != 0).Where(Filter07).OrderBy(SortKey12);
+                        var suited = piles[Constants.Get(10682)].GetCards(Constants.Get(10686) != 0).Where(MatchesCurrentPlayer1).OrderBy(SelectValue16);
                         if (suited.Count() != 0 && suited.Last().GetInitialValue() == GetSuitOffset(currentPlayer) && IndexOfCell(new ValueCapture(Constants.Get(10690), (Rank)Constants.Get(10694))) != Constants.Get(10698)) {
                             action = suited.Last();
                             reveal = Constants.Get(10702) != 0;
@@ -264,7 +264,7 @@ namespace App {
                 // The second card reacts to the single card already on the table.
                 front.Anchor = blinkSteps.Last();
                 if (CardUtilities.IsJoker(front.Anchor)) {
-                    var free = piles[Constants.Get(10750)].GetCards(Constants.Get(10754) != 0).Where(Filter08).OrderBy(SortKey13);
+                    var free = piles[Constants.Get(10750)].GetCards(Constants.Get(10754) != 0).Where(MatchesCurrentPlayer2).OrderBy(SelectValue17);
                     if (free.Count() != 0) {
                         action = free.First();
                     } else {
@@ -275,9 +275,9 @@ namespace App {
                         piles[Constants.Get(10758)].SetSuitEnabled(currentPlayer);
                         // own is built before branch.Kind is set. Only other depends on Kind, and
                         // it is read when other is enumerated at line 211.
-                        var own = piles[Constants.Get(10762)].GetCards(Constants.Get(10766) != 0).Where(Filter09).OrderBy(SortKey14);
+                        var own = piles[Constants.Get(10762)].GetCards(Constants.Get(10766) != 0).Where(MatchesJokerFlag5).OrderBy(SelectValue18);
                         branch.Kind = CardUtilities.RandomOtherSuit(currentPlayer);
-                        var other = piles[Constants.Get(10770)].GetCards(Constants.Get(10774) != 0).Where(branch.IsSiblingKindMatch).OrderBy(SortKey15);
+                        var other = piles[Constants.Get(10770)].GetCards(Constants.Get(10774) != 0).Where(branch.IsSiblingKindMatch).OrderBy(SelectValue19);
                         if (other.Count() != 0 && other.First().GetInitialValue() < Constants.Get(10778)) {
                             action = other.First();
                         } else if (own.Count() != 0) {
@@ -286,9 +286,9 @@ namespace App {
                             var parentSibling = new ParentSiblingFilter();
                             parentSibling.Parent = branch;
                             parentSibling.Sibling = front;
-                            var fallback = piles[Constants.Get(10782)].GetCards(Constants.Get(10786) != 0).Where(Filter10).OrderBy(SortKey16);
+                            var fallback = piles[Constants.Get(10782)].GetCards(Constants.Get(10786) != 0).Where(MatchesCurrentPlayer3).OrderBy(SelectValue20);
                             parentSibling.Kind = CardUtilities.RandomOtherSuit(currentPlayer);
-                            var paired = piles[Constants.Get(10790)].GetCards(Constants.Get(10794) != 0).Where(parentSibling.IsParentSiblingMatch).OrderBy(SortKey17);
+                            var paired = piles[Constants.Get(10790)].GetCards(Constants.Get(10794) != 0).Where(parentSibling.IsParentSiblingMatch).OrderBy(SelectValue21);
                             if (paired.Count() != 0) {
                                 action = paired.First();
                             } else if (fallback.Count() != 0) {
@@ -301,7 +301,7 @@ namespace App {
                         }
                     }
                 } else {
-                    var following = piles[Constants.Get(10806)].GetCards(Constants.Get(10810) != 0).Where(front.IsSiblingMatch).OrderBy(SortKey18);
+                    var following = piles[Constants.Get(10806)].GetCards(Constants.Get(10810) != 0).Where(front.IsSiblingMatch).OrderBy(SelectValue22);
                     if (following.Count() != 0) {
                         // The highest follower is played only when it equals its suit offset and
                         // the led card is not in the player's own suit. Otherwise the lowest
@@ -312,10 +312,10 @@ namespace App {
                             action = following.First();
                         }
                     } else {
-                        // This enables the led suit on the pile before Filter11 runs. The enabled
+                        // This enables the led suit on the pile before MatchesCurrentPlayer4 runs. The enabled
                         // state persists afterward.
                         piles[Constants.Get(10814)].SetSuitEnabled(front.Anchor.GetTarget());
-                        var enabled = piles[Constants.Get(10818)].GetCards(Constants.Get(10822) != 0).Where(Filter11).OrderBy(SortKey19);
+                        var enabled = piles[Constants.Get(10818)].GetCards(Constants.Get(10822) != 0).Where(MatchesCurrentPlayer4).OrderBy(SelectValue23);
                         // An enabled card is played only when ConfirmAction returns false for the
                         // led card.
                         if (enabled.Count() != 0 && !ConfirmAction(piles[Constants.Get(10826)], front.Anchor)) {
@@ -324,15 +324,15 @@ namespace App {
                             var column = new ColumnState();
                             column.Sibling = front;
                             piles[Constants.Get(10830)].SetSuitEnabled(currentPlayer);
-                            var own = piles[Constants.Get(10834)].GetCards(Constants.Get(10838) != 0).Where(Filter12).OrderBy(SortKey20);
+                            var own = piles[Constants.Get(10834)].GetCards(Constants.Get(10838) != 0).Where(MatchesOtherPlayer3).OrderBy(SelectValue24);
                             column.Kind = CardUtilities.RandomOtherSuit(currentPlayer);
-                            var other = piles[Constants.Get(10842)].GetCards(Constants.Get(10846) != 0).Where(column.IsSiblingKindCheck).OrderBy(SortKey21);
+                            var other = piles[Constants.Get(10842)].GetCards(Constants.Get(10846) != 0).Where(column.IsSiblingKindCheck).OrderBy(SelectValue25);
                             if (other.Count() != 0 && other.First().GetInitialValue() < Constants.Get(10850)) {
                                 action = other.First();
                             } else if (own.Count() != 0) {
                                 action = own.First();
                             } else {
-                                var rest = piles[Constants.Get(10854)].GetCards(Constants.Get(10858) != 0).Where(Filter13).OrderBy(SortKey22);
+                                var rest = piles[Constants.Get(10854)].GetCards(Constants.Get(10858) != 0).Where(MatchesCurrentPlayer5).OrderBy(SelectValue26);
                                 action = rest.Count() != 0
                                     ? rest.First()
                                     : piles[Constants.Get(10862)].Draw(Constants.Get(10866));
@@ -354,12 +354,12 @@ namespace App {
                     }
                 }
                 if (pairOffset == Constants.Get(10922) || defaultOffset == Constants.Get(10926)) {
-                    var valid = piles[Constants.Get(10930)].GetCards(Constants.Get(10934) != 0).Where(Filter14);
+                    var valid = piles[Constants.Get(10930)].GetCards(Constants.Get(10934) != 0).Where(IsJokerCard3);
                     if (valid.Count() != 0) {
                         action = valid.First();
                         reveal = Constants.Get(10938) != 0;
                     } else if (!CardUtilities.IsJoker(front.Anchor) && front.Anchor.GetTarget() == currentPlayer) {
-                        var suited = piles[Constants.Get(10942)].GetCards(Constants.Get(10946) != 0).Where(Filter15).OrderBy(SortKey23);
+                        var suited = piles[Constants.Get(10942)].GetCards(Constants.Get(10946) != 0).Where(MatchesCurrentPlayer6).OrderBy(SelectValue27);
                         if (suited.Count() != 0 && suited.Last().GetInitialValue() == GetSuitOffset(currentPlayer) && IndexOfCell(new ValueCapture(Constants.Get(10950), (Rank)Constants.Get(10954))) != Constants.Get(10958)) {
                             action = suited.Last();
                             reveal = Constants.Get(10962) != 0;
@@ -389,8 +389,8 @@ namespace App {
                 exit.Anchor = blinkSteps.ElementAt(blinkSteps.Count() - Constants.Get(11010));
                 exit.Other = blinkSteps.Last();
                 if (CardUtilities.IsJoker(exit.Anchor) || CardUtilities.IsJoker(exit.Other)) {
-                    var free = piles[Constants.Get(11014)].GetCards(Constants.Get(11018) != 0).Where(Filter16).OrderBy(ReadCode01);
-                    // A Filter16 card is used directly only when the first card was a joker or was
+                    var free = piles[Constants.Get(11014)].GetCards(Constants.Get(11018) != 0).Where(MatchesCurrentPlayer7).OrderBy(ReadCode01);
+                    // A MatchesCurrentPlayer7 card is used directly only when the first card was a joker or was
                     // in currentPlayer's own suit.
                     if (free.Count() != 0 && (CardUtilities.IsJoker(exit.Anchor) || exit.Anchor.GetTarget() == currentPlayer)) {
                         action = free.First();

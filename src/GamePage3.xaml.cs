@@ -90,7 +90,7 @@ namespace App
             
                 if(!gameOver){
             
-                    currentPlayer = Rank.Player4;
+                    currentPlayer = Rank.Fourth;
                 
                 }
             
@@ -111,9 +111,9 @@ namespace App
                     // not exceed blinkSteps.Count().
                     temp = blinkSteps.ElementAt(blinkSteps.Count() - repeatMove);
 
-                    // q holds the ranks of board cards that pass MatchesFirstCheck. It is
+                    // q holds the ranks of board cards that pass MatchesJokerFlag1. It is
                     // enumerated lazily at each Contains call.
-                    IEnumerable<Rank> q = board.GetCards(true).Where(MatchesFirstCheck).Select(RankOfFirstCheck);
+                    IEnumerable<Rank> q = board.GetCards(true).Where(MatchesJokerFlag1).Select(SelectTarget1);
                     if (CardUtilities.IsJoker(temp))
                     {
                         // A joker as the earlier move blocks clicks on other suits while the
@@ -135,7 +135,7 @@ namespace App
                         {
                             if (playerPressed.GetTarget() != temp.GetTarget())
                             {
-                                IEnumerable<Rank> canMove = board.GetCards(true).Where(MatchesSecondCheck).Select(RankOfSecondCheck);
+                                IEnumerable<Rank> canMove = board.GetCards(true).Where(IsJokerCard1).Select(SelectTarget2);
                                 if (canMove.Count() != 0)
                                 {
                                     CardUtilities.ShowNextMessage("Hold on!", "Your " + CardUtilities.SuitName(temp.GetTarget()) + " is still on the move!");

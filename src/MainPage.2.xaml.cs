@@ -98,7 +98,7 @@ namespace App
             {
                 // When any blocked cell exists, the clicked piece must carry expectedTag; the
                 // value-ordering rule below is skipped.
-                var figs = board.GetCards(true).Where(IsBlockedCell);
+                var figs = board.GetCards(true).Where(MatchesTagOrCode);
                 if (figs.Count() != 0)
                 {
                     if (context.TargetItem.GetTarget() != expectedTag)

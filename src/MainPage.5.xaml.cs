@@ -160,16 +160,16 @@ namespace App
                     IEnumerable<int> contX, contY, contTr1, contTr2;
                     // LINQ is deferred, so each Contains call walks blinkSteps again on every pass
                     // of the loop.
-                    contX = blinkSteps.Where(IsFirstGroup).Select(FirstGroupValue);
+                    contX = blinkSteps.Where(MatchesRankAndJoker1).Select(SelectValue1);
                     while (contX.Contains(elapsedSeconds))
                         elapsedSeconds -= Constants.Get(9630);
-                    contY = blinkSteps.Where(IsSecondGroup).Select(SecondGroupValue);
+                    contY = blinkSteps.Where(MatchesRankAndJoker2).Select(SelectValue2);
                     while (contY.Contains(hintCount))
                         hintCount -= Constants.Get(9634);
-                    contTr1 = blinkSteps.Where(IsThirdGroup).Select(ThirdGroupValue);
+                    contTr1 = blinkSteps.Where(MatchesRankAndJoker3).Select(SelectValue3);
                     while (contTr1.Contains(fourthSuitOffset))
                         fourthSuitOffset -= Constants.Get(9638);
-                    contTr2 = blinkSteps.Where(IsFourthGroup).Select(FourthGroupValue);
+                    contTr2 = blinkSteps.Where(MatchesRankAndJoker4).Select(SelectValue4);
                     while (contTr2.Contains(thirdSuitOffset))
                         thirdSuitOffset -= Constants.Get(9642);
                     hintButton.Visibility = (System.Windows.Visibility)Constants.Get(9646);

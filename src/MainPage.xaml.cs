@@ -466,7 +466,7 @@ namespace App
                     seats[num(1574)] = firstSeat;
                     for (int seatIndex = num(1578); seatIndex < seats.Length; seatIndex += num(1582))
                     {
-                        string seatTag = GetSeatButton(seats[seatIndex]).Tag.ToString().Trim();
+                        string seatTag = GetButtonFor(seats[seatIndex]).Tag.ToString().Trim();
                         logLines.Remove(seatTag);
                     }
 

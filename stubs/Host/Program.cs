@@ -11,7 +11,7 @@ namespace Host
         {
             try
             {
-                global::App.App app = new global::App.App();
+                CSApp.App app = new CSApp.App();
                 app.RaiseStartup();
                 Console.WriteLine("Root visual: " + (app.RootVisual == null ? "(none)" : app.RootVisual.GetType().FullName));
                 return 0;

@@ -22,6 +22,14 @@ namespace System.Windows.Controls
 
         public Brush Background { get; set; }
 
+        public Brush Foreground { get; set; }
+
+        /// <summary>There is no keyboard here, so no control takes the focus.</summary>
+        public bool Focus()
+        {
+            return false;
+        }
+
         protected virtual void OnGotFocus(RoutedEventArgs e)
         {
         }
@@ -34,6 +42,7 @@ namespace System.Windows.Controls
 
     public class UserControl : Control
     {
+        public UIElement Content { get; set; }
     }
 
     /// <summary>
@@ -83,7 +92,18 @@ namespace System.Windows.Controls
 
     public class Page : UserControl
     {
+        private readonly NavigationService navigationService = new NavigationService();
+
+        public NavigationService NavigationService
+        {
+            get { return navigationService; }
+        }
+
         protected virtual void OnNavigatedTo(NavigationEventArgs e)
+        {
+        }
+
+        protected virtual void OnNavigatedFrom(NavigationEventArgs e)
         {
         }
     }
@@ -112,6 +132,10 @@ namespace System.Windows.Controls
     {
     }
 
+    public class Canvas : Panel
+    {
+    }
+
     public class StackPanel : Panel
     {
     }
@@ -123,6 +147,36 @@ namespace System.Windows.Controls
     public class TextBlock : FrameworkElement
     {
         public string Text { get; set; }
+
+        public Brush Foreground { get; set; }
+    }
+
+    public class TextBox : Control
+    {
+        public string Text { get; set; }
+    }
+
+    /// <summary>Keeps the blocks added to it; nothing is laid out.</summary>
+    public class RichTextBox : Control
+    {
+        private readonly System.Windows.Documents.BlockCollection blocks = new System.Windows.Documents.BlockCollection();
+        private readonly System.Windows.Documents.TextPointer contentEnd = new System.Windows.Documents.TextPointer();
+        private readonly System.Windows.Documents.TextSelection selection = new System.Windows.Documents.TextSelection();
+
+        public System.Windows.Documents.BlockCollection Blocks
+        {
+            get { return blocks; }
+        }
+
+        public System.Windows.Documents.TextPointer ContentEnd
+        {
+            get { return contentEnd; }
+        }
+
+        public System.Windows.Documents.TextSelection Selection
+        {
+            get { return selection; }
+        }
     }
 
     public class Label : ContentControl
@@ -132,6 +186,12 @@ namespace System.Windows.Controls
     public class Image : FrameworkElement
     {
         public static readonly DependencyProperty SourceProperty = new DependencyProperty(null);
+
+        public ImageSource Source
+        {
+            get { return (ImageSource)GetValue(SourceProperty); }
+            set { SetValue(SourceProperty, value); }
+        }
     }
 
     public class ToolTip : ContentControl
@@ -198,13 +258,23 @@ namespace System.Windows.Controls
     {
     }
 
-    public class Slider : Control
+    public class RangeBase : Control
     {
         public double Value { get; set; }
     }
 
+    public class Slider : RangeBase
+    {
+    }
+
+    public class ProgressBar : RangeBase
+    {
+    }
+
+    /// <summary>There is no pointer here, so Click is raised by no one.</summary>
     public class ButtonBase : ContentControl
     {
+        public event RoutedEventHandler Click;
     }
 
     public class Button : ButtonBase
@@ -265,6 +335,8 @@ namespace System.Windows.Controls
         public IEnumerable ItemsSource { get; set; }
 
         public bool AutoGenerateColumns { get; set; }
+
+        public int SelectedIndex { get; set; }
     }
 
     /// <summary>A grid row knows its index among the rows that were loaded.</summary>

@@ -16,6 +16,28 @@ namespace System.Windows.Input
         public Key Key { get; set; }
     }
 
+    public delegate void MouseEventHandler(object sender, MouseEventArgs e);
+
+    public sealed class Cursor
+    {
+    }
+
+    public static class Cursors
+    {
+        private static readonly Cursor hand = new Cursor();
+        private static readonly Cursor none = new Cursor();
+
+        public static Cursor Hand
+        {
+            get { return hand; }
+        }
+
+        public static Cursor None
+        {
+            get { return none; }
+        }
+    }
+
     public class MouseEventArgs : RoutedEventArgs
     {
     }

@@ -56,6 +56,31 @@ namespace System.Windows.Media
         {
             get { return Color.FromArgb(255, 0, 128, 0); }
         }
+
+        public static Color Cyan
+        {
+            get { return Color.FromArgb(255, 0, 255, 255); }
+        }
+
+        public static Color Orange
+        {
+            get { return Color.FromArgb(255, 255, 165, 0); }
+        }
+
+        public static Color Purple
+        {
+            get { return Color.FromArgb(255, 128, 0, 128); }
+        }
+
+        public static Color White
+        {
+            get { return Color.FromArgb(255, 255, 255, 255); }
+        }
+
+        public static Color Yellow
+        {
+            get { return Color.FromArgb(255, 255, 255, 0); }
+        }
     }
 
     public abstract class Brush : DependencyObject

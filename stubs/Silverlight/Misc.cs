@@ -16,22 +16,142 @@ namespace System.Windows.Data
 
 namespace System.Windows.Threading
 {
+    /// <summary>There is no message loop here: an invoked action runs at once, on the caller's
+    /// thread.</summary>
+    public sealed class Dispatcher
+    {
+        public DispatcherOperation BeginInvoke(Action a)
+        {
+            a();
+            return new DispatcherOperation();
+        }
+    }
+
+    public sealed class DispatcherOperation
+    {
+    }
+
+    /// <summary>Keeps its interval and whether it runs; with no message loop it never ticks.</summary>
     public class DispatcherTimer
+    {
+        public TimeSpan Interval { get; set; }
+
+        public bool IsEnabled { get; private set; }
+
+        public event EventHandler Tick;
+
+        public void Start()
+        {
+            IsEnabled = true;
+        }
+
+        public void Stop()
+        {
+            IsEnabled = false;
+        }
+    }
+}
+
+namespace System.Net.Browser
+{
+    internal static class NamespaceAnchor
+    {
+    }
+}
+
+namespace System.Windows.Controls.Primitives
+{
+    internal static class NamespaceAnchor
+    {
+    }
+}
+
+namespace System.Windows.Interop
+{
+    internal static class NamespaceAnchor
     {
     }
 }
 
 namespace System.Windows.Browser
 {
-    internal static class NamespaceAnchor
+    /// <summary>The page that hosts the plug-in. There is no browser here: nothing is shown and
+    /// no window opens.</summary>
+    public static class HtmlPage
     {
+        private static readonly HtmlWindow window = new HtmlWindow();
+
+        public static HtmlWindow Window
+        {
+            get { return window; }
+        }
+    }
+
+    public sealed class HtmlWindow
+    {
+        public void Alert(string alertText)
+        {
+        }
+
+        public HtmlWindow Navigate(Uri navigateToUri, string target, string targetFeatures)
+        {
+            return null;
+        }
     }
 }
 
 namespace System.Windows.Documents
 {
-    internal static class NamespaceAnchor
+    using System.Collections.ObjectModel;
+    using System.Windows.Media;
+
+    public abstract class TextElement : DependencyObject
     {
+        public Brush Foreground { get; set; }
+    }
+
+    public abstract class Inline : TextElement
+    {
+    }
+
+    public sealed class Run : Inline
+    {
+        public string Text { get; set; }
+    }
+
+    public sealed class InlineCollection : Collection<Inline>
+    {
+    }
+
+    public abstract class Block : TextElement
+    {
+    }
+
+    public sealed class Paragraph : Block
+    {
+        private readonly InlineCollection inlines = new InlineCollection();
+
+        public InlineCollection Inlines
+        {
+            get { return inlines; }
+        }
+    }
+
+    public sealed class BlockCollection : Collection<Block>
+    {
+    }
+
+    /// <summary>A position in a rich text box's content; nothing is laid out here.</summary>
+    public sealed class TextPointer
+    {
+    }
+
+    /// <summary>Nothing is laid out or shown, so selecting changes nothing.</summary>
+    public sealed class TextSelection
+    {
+        public void Select(TextPointer anchorPosition, TextPointer movingPosition)
+        {
+        }
     }
 }
 

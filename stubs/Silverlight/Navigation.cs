@@ -3,6 +3,15 @@ using System;
 
 namespace System.Windows.Navigation
 {
+    /// <summary>No frame hosts the pages here, so a page cannot navigate away.</summary>
+    public sealed class NavigationService
+    {
+        public bool Navigate(Uri source)
+        {
+            return false;
+        }
+    }
+
     public sealed class NavigationEventArgs : EventArgs
     {
         public Uri Uri { get; internal set; }

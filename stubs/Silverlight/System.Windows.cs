@@ -23,6 +23,12 @@ namespace System.Windows
     public class DependencyObject
     {
         private readonly Dictionary<DependencyProperty, object> values = new Dictionary<DependencyProperty, object>();
+        private readonly System.Windows.Threading.Dispatcher dispatcher = new System.Windows.Threading.Dispatcher();
+
+        public System.Windows.Threading.Dispatcher Dispatcher
+        {
+            get { return dispatcher; }
+        }
 
         public object GetValue(DependencyProperty dp)
         {
@@ -47,13 +53,63 @@ namespace System.Windows
     {
         public Transform RenderTransform { get; set; }
 
+        public Visibility Visibility { get; set; }
+
         public event RoutedEventHandler LostFocus;
 
         public event MouseButtonEventHandler MouseRightButtonDown;
+
+        public event MouseEventHandler MouseEnter;
+
+        public event MouseEventHandler MouseLeave;
+    }
+
+    public enum Visibility
+    {
+        Visible,
+        Collapsed,
+    }
+
+    public enum FlowDirection
+    {
+        LeftToRight,
+        RightToLeft,
+    }
+
+    public struct Thickness
+    {
+        public Thickness(double left, double top, double right, double bottom)
+            : this()
+        {
+            Left = left;
+            Top = top;
+            Right = right;
+            Bottom = bottom;
+        }
+
+        public double Left { get; set; }
+
+        public double Top { get; set; }
+
+        public double Right { get; set; }
+
+        public double Bottom { get; set; }
     }
 
     public class FrameworkElement : UIElement
     {
+        public double Width { get; set; }
+
+        public double Height { get; set; }
+
+        public Thickness Margin { get; set; }
+
+        public object Tag { get; set; }
+
+        public Cursor Cursor { get; set; }
+
+        public FlowDirection FlowDirection { get; set; }
+
         /// <summary>No XAML is parsed, so no named element exists and nothing is found.</summary>
         public object FindName(string name)
         {
@@ -121,6 +177,11 @@ namespace System.Windows
     /// <summary>Nothing is shown and nobody answers, so every box ends with no choice made.</summary>
     public static class MessageBox
     {
+        public static MessageBoxResult Show(string messageBoxText)
+        {
+            return MessageBoxResult.None;
+        }
+
         public static MessageBoxResult Show(string messageBoxText, string caption, MessageBoxButton button)
         {
             return MessageBoxResult.None;
