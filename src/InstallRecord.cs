@@ -102,7 +102,7 @@ namespace App
             ChildWindow childWindow = new ChildWindow();
 
             childWindow.Title = "Terms of Service";
-            childWindow.Content = "Terms of Service of DalveRio, Inc. the developers of Crosswalk ";
+            childWindow.Content = "By playing on this site you accept its Terms of Service.";
             childWindow.Show();
         }
     }

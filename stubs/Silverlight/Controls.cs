@@ -46,8 +46,8 @@ namespace System.Windows.Controls
     }
 
     /// <summary>
-    /// A modal window. Show opens it; setting DialogResult closes it, which runs OnClosed and
-    /// raises Closed.
+    /// A modal window. Show opens it, which runs OnOpened; setting DialogResult closes it, which
+    /// runs OnClosed.
     /// </summary>
     public class ChildWindow : ContentControl
     {
@@ -65,8 +65,6 @@ namespace System.Windows.Controls
             }
         }
 
-        public event EventHandler Closed;
-
         public void Show()
         {
             OnOpened();
@@ -83,10 +81,6 @@ namespace System.Windows.Controls
 
         protected virtual void OnClosed(EventArgs e)
         {
-            if (Closed != null)
-            {
-                Closed(this, e);
-            }
         }
     }
 

@@ -31,23 +31,19 @@ namespace System.Windows.Threading
     {
     }
 
-    /// <summary>Keeps its interval and whether it runs; with no message loop it never ticks.</summary>
+    /// <summary>There is no message loop here, so a started timer never ticks.</summary>
     public class DispatcherTimer
     {
         public TimeSpan Interval { get; set; }
-
-        public bool IsEnabled { get; private set; }
 
         public event EventHandler Tick;
 
         public void Start()
         {
-            IsEnabled = true;
         }
 
         public void Stop()
         {
-            IsEnabled = false;
         }
     }
 }

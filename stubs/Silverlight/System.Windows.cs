@@ -87,13 +87,13 @@ namespace System.Windows
             Bottom = bottom;
         }
 
-        public double Left { get; set; }
+        public double Left { get; private set; }
 
-        public double Top { get; set; }
+        public double Top { get; private set; }
 
-        public double Right { get; set; }
+        public double Right { get; private set; }
 
-        public double Bottom { get; set; }
+        public double Bottom { get; private set; }
     }
 
     public class FrameworkElement : UIElement
