@@ -105,7 +105,7 @@ namespace System.Windows.Controls
     /// <summary>The navigation frame: it keeps its URI mapper.</summary>
     public class Frame : ContentControl
     {
-        public UriMapperBase UriMapper { get; set; }
+        public UriMapper UriMapper { get; set; }
     }
 
     public class Panel : FrameworkElement
@@ -220,7 +220,7 @@ namespace System.Windows.Controls
     {
     }
 
-    public class ItemsControl : Control
+    public class ComboBox : Control
     {
         private readonly ItemCollection items = new ItemCollection();
 
@@ -228,18 +228,11 @@ namespace System.Windows.Controls
         {
             get { return items; }
         }
-    }
 
-    public class Selector : ItemsControl
-    {
         public int SelectedIndex { get; set; }
     }
 
-    public class ComboBox : Selector
-    {
-    }
-
-    public class TabControl : ItemsControl
+    public class TabControl : Control
     {
         public int SelectedIndex { get; set; }
     }

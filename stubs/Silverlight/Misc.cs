@@ -101,29 +101,18 @@ namespace System.Windows.Documents
     using System.Collections.ObjectModel;
     using System.Windows.Media;
 
-    public abstract class TextElement : DependencyObject
+    public sealed class Run
     {
+        public string Text { get; set; }
+
         public Brush Foreground { get; set; }
     }
 
-    public abstract class Inline : TextElement
+    public sealed class InlineCollection : Collection<Run>
     {
     }
 
-    public sealed class Run : Inline
-    {
-        public string Text { get; set; }
-    }
-
-    public sealed class InlineCollection : Collection<Inline>
-    {
-    }
-
-    public abstract class Block : TextElement
-    {
-    }
-
-    public sealed class Paragraph : Block
+    public sealed class Paragraph
     {
         private readonly InlineCollection inlines = new InlineCollection();
 
@@ -133,7 +122,7 @@ namespace System.Windows.Documents
         }
     }
 
-    public sealed class BlockCollection : Collection<Block>
+    public sealed class BlockCollection : Collection<Paragraph>
     {
     }
 

@@ -17,15 +17,10 @@ namespace System.Windows.Navigation
         public Uri Uri { get; internal set; }
     }
 
-    public abstract class UriMapperBase
-    {
-        public abstract Uri MapUri(Uri uri);
-    }
-
     /// <summary>No mapping is added from code, so every address maps to itself.</summary>
-    public sealed class UriMapper : UriMapperBase
+    public sealed class UriMapper
     {
-        public override Uri MapUri(Uri uri)
+        public Uri MapUri(Uri uri)
         {
             return uri;
         }
