@@ -32,11 +32,7 @@ using System.Windows.Controls;
                 {
                     using (StreamReader sr = new StreamReader(isoStream))
                     {
-                        string line = string.Empty;
-                        while ((line = sr.ReadLine()) != null)
-                        {
-                            fileContent += line;
-                        }
+                        fileContent = sr.ReadToEnd();
                     }
                 }
             }

@@ -76,7 +76,7 @@ using System.Xml;
                     OptionTwo = reader.ReadElementContentAsBoolean();
                     reader.ReadToFollowing("DataBaseType");
                     Level = Convert.ToInt32(reader.ReadElementContentAsString());
-                    if (Level < 0 || Level > 2) throw new Exception();
+                    if (Level < 0 || Level > 50) throw new Exception();
           
                     reader.ReadToFollowing("RememberMeUsername");
                     OptionThree = reader.ReadElementContentAsBoolean();

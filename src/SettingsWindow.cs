@@ -30,7 +30,7 @@ namespace App {
             else
                 this.SourceComboBox.SelectedIndex = 1;
 
-            this.VolumeSlider.Value = 50 - (SettingsStore.Level / 10);
+            this.VolumeSlider.Value = (50 - SettingsStore.Level) / 50.0;
             this.SoundOnCheckBox.IsChecked = SettingsStore.OptionThree;
             this.OptionOneCheckBox.IsChecked = SettingsStore.OptionFive;
             this.OptionTwoCheckBox.IsChecked = SettingsStore.OptionSix;
@@ -66,7 +66,7 @@ namespace App {
             SettingsStore.OptionSix = OptionTwoCheckBox.IsChecked.Value;
             SettingsStore.OptionFour = OptionThreeCheckBox.IsChecked.Value;
             SettingsStore.OptionNine = OptionFourCheckBox.IsChecked.Value;
-            SettingsStore.SaveSettings(true);
+            SettingsStore.SaveSettings(false);
         }
         
         private void CancelButton_Click(object sender, RoutedEventArgs e) {

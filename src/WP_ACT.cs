@@ -90,13 +90,14 @@ namespace App
         public bool HasCompleteMessage()
         {
             // The search for '|' starts at index 2, so a '|' in the first two characters never
-            // opens a frame.
-            int e = this.buffer.IndexOf('|', 2);
+            // opens a frame. A buffer shorter than that holds no frame yet.
+            int e = this.buffer.Length < 2 ? -1 : this.buffer.IndexOf('|', 2);
             int h = -1;
             // The length check keeps the start index for '/' inside the buffer. A message is
-            // complete only when both '|' and a later '/' exist.
+            // complete only when both '|' and a later '/' exist, and the two characters after the
+            // '/' have arrived.
             if (this.buffer.Length > e + 2) h = this.buffer.IndexOf('/', e + 2);
-            if (e == -1 || h == -1) return false;
+            if (e == -1 || h == -1 || this.buffer.Length < h + 3) return false;
             else return true;
         }
         public void Append(string e)
@@ -111,10 +112,10 @@ namespace App
             int h = this.buffer.IndexOf('/', e + 2);
             // The frame runs from the '|' through two characters past the '/'. With '|' at 5 and
             // '/' at 12 it is 10 characters (positions 5 to 14), and the returned text is
-            // positions 8 to 13. Replace removes every copy of that frame text from the buffer,
-            // not only the first.
+            // positions 8 to 13. Only this frame is removed from the buffer, so an identical frame
+            // after it is applied in its turn.
             string i = this.buffer.Substring(e, h - e + 3);
-            this.buffer = this.buffer.Replace(i, "");
+            this.buffer = this.buffer.Remove(e, i.Length);
             i = i.Substring(3, i.Length - 4);
             return i;
         }

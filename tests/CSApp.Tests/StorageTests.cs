@@ -47,7 +47,7 @@ namespace CSApp.Tests
                 SettingsStore.OptionTwo = true;
                 SettingsStore.OptionFour = true;
                 SettingsStore.OptionNine = true;
-                SettingsStore.Level = 2;
+                SettingsStore.Level = 25;
                 SettingsStore.SaveSettings(false);
                 SettingsStore.OptionTwo = SettingsStore.OptionFour = SettingsStore.OptionNine = false;
                 SettingsStore.OptionThree = SettingsStore.OptionFive = SettingsStore.OptionSix = true;
@@ -61,13 +61,13 @@ namespace CSApp.Tests
                 Assert.False(SettingsStore.OptionFive);
                 Assert.False(SettingsStore.OptionSix);
                 Assert.True(SettingsStore.OptionNine);
-                Assert.Equal(2, SettingsStore.Level);
+                Assert.Equal(25, SettingsStore.Level);
             }
         }
 
         [Theory]
         [InlineData("0.2", "1")]
-        [InlineData("0.1", "3")]
+        [InlineData("0.1", "51")]
         public void AnotherVersionOrADataBaseTypeOutOfRangeResetsEveryOption(string version, string dataBaseType)
         {
             using (new IsolatedStorageScope(FileName))
@@ -84,6 +84,23 @@ namespace CSApp.Tests
                 SetEveryOption();
                 SettingsStore.LoadSettings();
                 AssertDefaults();
+            }
+        }
+    }
+
+    [Collection("Isolated storage")]
+    public class IsolatedFileReaderTests
+    {
+        private const string FileName = "TwoLines.txt";
+
+        [Fact]
+        public void AFileIsReadBackWithItsLineBreaks()
+        {
+            using (new IsolatedStorageScope(FileName))
+            {
+                IsolatedStorageScope.Write(FileName, "first line\nsecond line\n");
+
+                Assert.Equal("first line\nsecond line\n", IsolatedFileReader.ReadFileText(FileName));
             }
         }
     }

@@ -34,6 +34,21 @@ namespace CSApp.Tests
         }
 
         [Fact]
+        public void APayloadThatStopsBeforeTheFrameEndsIsNoCompleteMessage()
+        {
+            StreamBuffer buffer = new StreamBuffer();
+
+            buffer.Append("o");
+            Assert.False(buffer.HasCompleteMessage());
+
+            buffer.Append("k|12SEATS,anna/0");
+            Assert.False(buffer.HasCompleteMessage());
+
+            buffer.Append(";");
+            Assert.True(buffer.HasCompleteMessage());
+        }
+
+        [Fact]
         public void ABarWithNoSlashAfterItIsNoCompleteMessage()
         {
             StreamBuffer buffer = new StreamBuffer();
