@@ -241,12 +241,7 @@ namespace App {
                     break;
                 case 4:
                     this.HintLabel.Content = ResourceStrings.ReadString(8893);
-                    int count = this.CardCanvas.Children.Count();
-                    // The count is read before the loop because every RemoveAt shrinks Children.
-                    // Removing from the end each pass clears the whole canvas.
-                    for (int i2 = Constants.GetInt(7330); i2 < count; i2 += Constants.GetInt(7338)) {
-                        this.CardCanvas.Children.RemoveAt(this.CardCanvas.Children.Count() - Constants.GetInt(7334));
-                    }
+                    // The card buttons are unhooked while they are still on the canvas.
                     if (SettingsStore.OptionTwo) {
                         for (int i3 = Constants.GetInt(7342); i3 > Constants.GetInt(7350); i3 -= Constants.GetInt(7346)) {
                             var button = (Button)this.CardCanvas.Children.ElementAt(this.CardCanvas.Children.Count() - i3);
@@ -254,6 +249,12 @@ namespace App {
                             button.Click -= new RoutedEventHandler(OnbtnClick2);
                             button.MouseLeave -= new MouseEventHandler(OnMouseLeave);
                         }
+                    }
+                    int count = this.CardCanvas.Children.Count();
+                    // The count is read before the loop because every RemoveAt shrinks Children.
+                    // Removing from the end each pass clears the whole canvas.
+                    for (int i2 = Constants.GetInt(7330); i2 < count; i2 += Constants.GetInt(7338)) {
+                        this.CardCanvas.Children.RemoveAt(this.CardCanvas.Children.Count() - Constants.GetInt(7334));
                     }
                     Button[] btnArr2 = new Button[Constants.GetInt(7354)];
                     Image[] imageArr = new Image[Constants.GetInt(7358)];
@@ -790,7 +791,7 @@ namespace App {
 
         void OnMouseLeave(object sender, MouseEventArgs e) {
             Button btn = (Button)sender;
-            btn.Cursor = System.Windows.Input.Cursors.None;
+            btn.Cursor = null;
             btn.Margin = new Thickness(btn.Margin.Left, btn.Margin.Top + Constants.GetDouble(8226), btn.Margin.Right, btn.Margin.Bottom);
         }
 
@@ -870,8 +871,8 @@ namespace App {
             else {
                 suit = (Rank)Constants.GetInt(8262);
             }
-            // Without OptionTwo, if the hand named by mode holds none of the picked suit, the
-            // choosing hand must have enough of that suit and enough cards of the fixed value, or
+            // Without OptionTwo, if the partner of the hand named by mode holds none of the picked
+            // suit, the choosing hand must have enough of that suit and enough cards of the fixed value, or
             // the game reshuffles. Shuffles still count toward the limit.
             if (!SettingsStore.OptionTwo) {
                 ValueCapture[] listArr = new ValueCapture[Constants.GetInt(8266)];
@@ -885,7 +886,7 @@ namespace App {
                     listArr = this.handThree.GetCards(Constants.GetInt(8278) != 0);
                 }
                 else if (this.mode == ResourceStrings.ReadString(12570)) {
-                    listArr = this.playerHand.GetCards(Constants.GetInt(8282) != 0);
+                    listArr = this.handOne.GetCards(Constants.GetInt(8282) != 0);
                 }
                 var otherSuitCards = listArr.Where(item => {
                     if (!CardUtilities.IsJoker(item)) {

@@ -30,6 +30,8 @@ try {
             // Socket callbacks run off the UI thread, so page work goes through the Dispatcher.
             var operation_cs = Dispatcher.BeginInvoke(new Action(context.Pump));
             var willRaiseCompleted_cs = socket.ReceiveAsync(e);
+            // A receive that completes at once raises no Completed event, so it is handled here.
+            if (!willRaiseCompleted_cs) OnSocketReceive(socket, e);
         }
         else if (!this.suppressConnectMessage)
         {

@@ -95,7 +95,7 @@ namespace App
         private void OnMouseLeave(object sender, MouseEventArgs e)
         {
             Button btn = (Button)sender;
-            btn.Cursor = Cursors.None;
+            btn.Cursor = null;
             btn.Margin = new Thickness(btn.Margin.Left, btn.Margin.Top + Constants.GetDouble(8226), btn.Margin.Right, btn.Margin.Bottom);
         }
 
@@ -115,7 +115,7 @@ namespace App
         private void OnMouseLeavePlay(object sender, MouseEventArgs e)
         {
             Button hoveredButton = (Button)sender;
-            hoveredButton.Cursor = Cursors.None;
+            hoveredButton.Cursor = null;
             if (hoveredButton.Margin.Top == 484 || hoveredButton.Margin.Top == 534)
             {
                 hoveredButton.Margin = new Thickness(hoveredButton.Margin.Left, hoveredButton.Margin.Top + 50, hoveredButton.Margin.Right, hoveredButton.Margin.Bottom);

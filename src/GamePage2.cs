@@ -190,9 +190,10 @@ namespace App
 			ConnectArgs.UserToken = clientSocket;
 			ConnectArgs.RemoteEndPoint = RemoteEndPoint;
 			ConnectArgs.Completed += new EventHandler<SocketAsyncEventArgs>(OnSocketConnectCompleted);
-			// The connect runs asynchronously, so the constructor returns before the outcome is
-			// known. The outcome arrives in OnSocketConnectCompleted.
-			clientSocket.ConnectAsync(ConnectArgs);
+			// The connect normally runs asynchronously, so the constructor returns before the outcome is
+			// known. The outcome arrives in OnSocketConnectCompleted, called here when the connect
+			// completes at once and raises no Completed event.
+			if (!clientSocket.ConnectAsync(ConnectArgs)) OnSocketConnectCompleted(clientSocket, ConnectArgs);
 		}
 
 		///Starts receiving once connected, otherwise reports the error and goes home
@@ -216,6 +217,8 @@ namespace App
 
 				Socket s = (Socket)(e.UserToken);
 				bool a = s.ReceiveAsync(e);
+				// A receive that completes at once raises no Completed event, so it is handled here.
+				if (!a) OnSocketReceive(s, e);
 			}
 			else
 			{

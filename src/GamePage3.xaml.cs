@@ -273,7 +273,7 @@ namespace App
             Button hoveredButton = (Button)sender;
 
             // revert mouse cursor back to original state
-            hoveredButton.Cursor = Cursors.None;
+            hoveredButton.Cursor = null;
             // moves rectangle down 50 pixels
             if (hoveredButton.Margin.Top == 484 || hoveredButton.Margin.Top == 534)
             {

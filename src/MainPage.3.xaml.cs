@@ -60,12 +60,14 @@ namespace App
                 // missed.
                 dbc.GetClient().getAgeCompleted +=new EventHandler<getAgeCompletedEventArgs>(dbc_getAgeCompleted4);
                 RefreshLink.Content = "Sign In";
-                RefreshLink.IsEnabled = true;
+                RefreshLink.IsEnabled = false;
 
                 dbc.GetClient().getAgeAsync(InstallRecord.Tag, "0", CryptoHelper.NewUniqueId());
             }
 
-            NetworkChange.NetworkAddressChanged += new NetworkAddressChangedEventHandler(OnNetworkChange);
+            // The system raises this event off the UI thread, so the check is queued on the
+            // Dispatcher.
+            NetworkChange.NetworkAddressChanged += (s, a) => Dispatcher.BeginInvoke(() => OnNetworkChange(s, a));
 
             // This runs once at start so the indicator shows the server state before any address
             // change happens.

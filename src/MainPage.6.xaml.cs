@@ -170,7 +170,7 @@ namespace App
                 unknownSquare = new Image();
                 unknownSquare.SetValue(Image.SourceProperty, new BitmapImage(new Uri(CardUtilities.FormatCard(cell), UriKind.Relative)));
                 bCurrent.Content = unknownSquare;
-                bCurrent.Visibility = Visibility.Collapsed;
+                bCurrent.Visibility = Visibility.Visible;
             }
             int indent = 0;
             //based on the seat, the pile starts at a different button
@@ -307,11 +307,9 @@ namespace App
             }
             //same check here
             int inElemC;
-            // In third place a joker scores 3000, like a card that follows neither target, so
-            // either one beats every score the first two cards can reach.
             if (CardUtilities.IsJoker(third))
             {
-                inElemC = 3000;
+                inElemC = 1000;
             }
             else if (third.GetTarget() == currentPlayer)
             {

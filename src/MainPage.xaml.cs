@@ -146,10 +146,9 @@ namespace App
                 // step.
                 run.Text = run.Text.Replace((char)num(868), (char)num(872)).Replace((char)num(876), (char)num(880)).Replace((char)num(884), (char)num(888));
 
-                // Substring throws if the text is shorter than the configured start plus length,
-                // so a chat line shorter than that prefix raises an exception here. A line that
-                // does start with the marker disables play and the refresh button.
-                if (run.Text.Substring(num(892), num(896)).Equals(text(3113)))
+                // A chat line shorter than the configured start plus length holds no marker. A line
+                // that does start with the marker disables play and the refresh button.
+                if (run.Text.Length >= num(892) + num(896) && run.Text.Substring(num(892), num(896)).Equals(text(3113)))
                 {
                     isEnabled = num(900) != 0;
                     refreshButton.IsEnabled = num(904) != 0;

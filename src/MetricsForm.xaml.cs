@@ -231,10 +231,9 @@ namespace App
 
         private void dgLeagueTable_LoadingRow(object sender, DataGridRowEventArgs e)
         {
-            int n = e.Row.GetIndex();
-            // This assumes ItemsSource is the List<RankEntry> set in dbc_getAgeCompleted1 and that
-            // the row index matches the list order.
-            RankEntry r = ((List<RankEntry>)LeagueDataGrid.ItemsSource)[n];
+            // The row's own item is read, so the highlight follows the player when a column is
+            // sorted.
+            RankEntry r = (RankEntry)e.Row.DataContext;
             if (r.Name.Equals(InstallRecord.Tag))
             {
                 e.Row.Background = new SolidColorBrush(Color.FromArgb(255, 255, 255, 100));

@@ -326,20 +326,9 @@ namespace System.Windows.Controls
         public int SelectedIndex { get; set; }
     }
 
-    /// <summary>A grid row knows its index among the rows that were loaded.</summary>
+    /// <summary>A grid row; its DataContext is the item it shows.</summary>
     public class DataGridRow : Control
     {
-        private readonly int index;
-
-        internal DataGridRow(int index)
-        {
-            this.index = index;
-        }
-
-        public int GetIndex()
-        {
-            return index;
-        }
     }
 
     public class DataGridRowEventArgs : EventArgs

@@ -25,16 +25,10 @@ namespace System.Windows.Input
     public static class Cursors
     {
         private static readonly Cursor hand = new Cursor();
-        private static readonly Cursor none = new Cursor();
 
         public static Cursor Hand
         {
             get { return hand; }
-        }
-
-        public static Cursor None
-        {
-            get { return none; }
         }
     }
 

@@ -106,6 +106,8 @@ namespace System.Windows
 
         public object Tag { get; set; }
 
+        public object DataContext { get; set; }
+
         public Cursor Cursor { get; set; }
 
         public FlowDirection FlowDirection { get; set; }
