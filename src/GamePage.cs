@@ -872,8 +872,8 @@ namespace App {
                 suit = (Rank)Constants.GetInt(8262);
             }
             // Without OptionTwo, if the partner of the hand named by mode holds none of the picked
-            // suit, the choosing hand must have enough of that suit and enough cards of the fixed value, or
-            // the game reshuffles. Shuffles still count toward the limit.
+            // suit, the choosing hand must have enough of that suit and enough cards of the fixed
+            // value, or the game reshuffles. Shuffles still count toward the limit.
             if (!SettingsStore.OptionTwo) {
                 ValueCapture[] listArr = new ValueCapture[Constants.GetInt(8266)];
                 if (this.mode == ResourceStrings.ReadString(12541)) {

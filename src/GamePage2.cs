@@ -190,9 +190,9 @@ namespace App
 			ConnectArgs.UserToken = clientSocket;
 			ConnectArgs.RemoteEndPoint = RemoteEndPoint;
 			ConnectArgs.Completed += new EventHandler<SocketAsyncEventArgs>(OnSocketConnectCompleted);
-			// The connect normally runs asynchronously, so the constructor returns before the outcome is
-			// known. The outcome arrives in OnSocketConnectCompleted, called here when the connect
-			// completes at once and raises no Completed event.
+			// The connect normally runs asynchronously, so the constructor returns before the
+			// outcome is known. The outcome arrives in OnSocketConnectCompleted, called here when
+			// the connect completes at once and raises no Completed event.
 			if (!clientSocket.ConnectAsync(ConnectArgs)) OnSocketConnectCompleted(clientSocket, ConnectArgs);
 		}
 
