@@ -18,16 +18,16 @@ namespace App
     /// </summary>
     private void OKButton_Click(object sender, RoutedEventArgs e)
     {
-        this.DialogResult = new bool?(Constants.cfedf77e81b715be348e372f5842cdc84(13954) != 0);
+        this.DialogResult = new bool?(Constants.ReadInt32(13954) != 0);
     }
 
     private void ChildWindow_KeyDown(object sender, KeyEventArgs e)
     {
         // Two key codes close the dialog; any other key is ignored.
-        if ((int) e.Key == Constants.cfedf77e81b715be348e372f5842cdc84(13958) || (int) e.Key == Constants.cfedf77e81b715be348e372f5842cdc84(13962))
+        if ((int) e.Key == Constants.ReadInt32(13958) || (int) e.Key == Constants.ReadInt32(13962))
         {
-            this.DialogResult = new bool?(Constants.cfedf77e81b715be348e372f5842cdc84(13966) != 0);
-            ((DependencyObject) System.Windows.Application.Current.RootVisual).SetValue(Control.IsEnabledProperty, (object) (Constants.cfedf77e81b715be348e372f5842cdc84(13970) != 0));
+            this.DialogResult = new bool?(Constants.ReadInt32(13966) != 0);
+            ((DependencyObject) System.Windows.Application.Current.RootVisual).SetValue(Control.IsEnabledProperty, (object) (Constants.ReadInt32(13970) != 0));
         }
     }
 
@@ -38,7 +38,7 @@ namespace App
     protected override void OnClosed(EventArgs e)
     {
         base.OnClosed(e);
-        ((DependencyObject) System.Windows.Application.Current.RootVisual).SetValue(Control.IsEnabledProperty, (object) (Constants.cfedf77e81b715be348e372f5842cdc84(13974) != 0));
+        ((DependencyObject) System.Windows.Application.Current.RootVisual).SetValue(Control.IsEnabledProperty, (object) (Constants.ReadInt32(13974) != 0));
     }
 
     /// <summary>
@@ -49,9 +49,9 @@ namespace App
     {
         CardUtilities.ShowNextMessage(ResourceStrings.ReadString(19347), ResourceStrings.ReadString(19390));
         InstallRecord.Signature = "";
-        InstallRecord.Provision(Constants.cfedf77e81b715be348e372f5842cdc84(13978) != 0, Constants.cfedf77e81b715be348e372f5842cdc84(13982) != 0);
-        this.DialogResult = new bool?(Constants.cfedf77e81b715be348e372f5842cdc84(13986) != 0);
-        ((DependencyObject) System.Windows.Application.Current.RootVisual).SetValue(Control.IsEnabledProperty, (object) (Constants.cfedf77e81b715be348e372f5842cdc84(13990) != 0));
+        InstallRecord.Provision(Constants.ReadInt32(13978) != 0, Constants.ReadInt32(13982) != 0);
+        this.DialogResult = new bool?(Constants.ReadInt32(13986) != 0);
+        ((DependencyObject) System.Windows.Application.Current.RootVisual).SetValue(Control.IsEnabledProperty, (object) (Constants.ReadInt32(13990) != 0));
     }
 }
 }

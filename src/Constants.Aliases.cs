@@ -38,8 +38,6 @@ namespace App
 
         internal static int ReadInt(int offset) { return ReadInt32(offset); }
 
-        internal static int cfedf77e81b715be348e372f5842cdc84(int offset) { return ReadInt32(offset); }
-
         internal static double GetDouble(int offset) { return ReadDouble(offset); }
 
         internal static void FillArray(int[] target, int offset) { CopyBlock(target, offset); }

@@ -24,7 +24,7 @@ namespace App
         {
             if (!CardUtilities.IsJoker(card))
                 return card.GetTarget() == Reference.GetTarget();
-            return Constants.cfedf77e81b715be348e372f5842cdc84(15654) != 0;
+            return Constants.ReadInt32(15654) != 0;
         }
     }
 
@@ -43,7 +43,7 @@ namespace App
         {
             if (!CardUtilities.IsJoker(card))
                 return card.GetTarget() == Reference.GetTarget();
-            return Constants.cfedf77e81b715be348e372f5842cdc84(15658) != 0;
+            return Constants.ReadInt32(15658) != 0;
         }
     }
 
@@ -62,7 +62,7 @@ namespace App
         {
             if (!CardUtilities.IsJoker(card))
                 return card.GetTarget() == Reference.GetTarget();
-            return Constants.cfedf77e81b715be348e372f5842cdc84(15662) != 0;
+            return Constants.ReadInt32(15662) != 0;
         }
     }
 
@@ -87,7 +87,7 @@ namespace App
                 if (card.GetTarget() == Anchor.GetTarget())
                     return card.GetInitialValue() == Owner.GetSuitOffset(Anchor.GetTarget());
             }
-            return Constants.cfedf77e81b715be348e372f5842cdc84(15666) != 0;
+            return Constants.ReadInt32(15666) != 0;
         }
     }
 }

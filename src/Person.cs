@@ -22,13 +22,13 @@ namespace App
         this.Id = Guid.NewGuid();
         // The seed is one digit of the new Guid's text, so ratings and task counts repeat across
         // people sharing that digit; a non-digit position gives -1, which is still a valid seed.
-        Random random = new Random((int) char.GetNumericValue(this.Id.ToString(), Constants.cfedf77e81b715be348e372f5842cdc84(14002)));
+        Random random = new Random((int) char.GetNumericValue(this.Id.ToString(), Constants.ReadInt32(14002)));
         // NextDouble is in [0, 1), and rounding can reach 1.0, which the Range(0, 1) rule still
         // accepts.
-        this.Rating = Math.Round(random.NextDouble(), Constants.cfedf77e81b715be348e372f5842cdc84(14006));
+        this.Rating = Math.Round(random.NextDouble(), Constants.ReadInt32(14006));
         // Random.Next's upper bound is exclusive.
-        this.ActiveTasks = random.Next(Constants.cfedf77e81b715be348e372f5842cdc84(14010), Constants.cfedf77e81b715be348e372f5842cdc84(14014));
-        this.CompletedTasks = random.Next(Constants.cfedf77e81b715be348e372f5842cdc84(14018), Constants.cfedf77e81b715be348e372f5842cdc84(14022));
+        this.ActiveTasks = random.Next(Constants.ReadInt32(14010), Constants.ReadInt32(14014));
+        this.CompletedTasks = random.Next(Constants.ReadInt32(14018), Constants.ReadInt32(14022));
     }
 
     [Display(AutoGenerateField = false)]

@@ -24,7 +24,7 @@ namespace ObsaTec.DBConnectNew
             get
             {
                 this.RaiseExceptionIfNecessary();
-                return (string)this.results[global::App.Constants.cfedf77e81b715be348e372f5842cdc84(14026)];
+                return (string)this.results[global::App.Constants.ReadInt32(14026)];
             }
         }
     }
