@@ -91,33 +91,33 @@ namespace App
         {
             // The search for '|' starts at index 2, so a '|' in the first two characters never
             // opens a frame. A buffer shorter than that holds no frame yet.
-            int e = this.buffer.Length < 2 ? -1 : this.buffer.IndexOf('|', 2);
-            int h = -1;
+            int start = this.buffer.Length < 2 ? -1 : this.buffer.IndexOf('|', 2);
+            int end = -1;
             // The length check keeps the start index for '/' inside the buffer. A message is
             // complete only when both '|' and a later '/' exist, and the two characters after the
             // '/' have arrived.
-            if (this.buffer.Length > e + 2) h = this.buffer.IndexOf('/', e + 2);
-            if (e == -1 || h == -1 || this.buffer.Length < h + 3) return false;
+            if (this.buffer.Length > start + 2) end = this.buffer.IndexOf('/', start + 2);
+            if (start == -1 || end == -1 || this.buffer.Length < end + 3) return false;
             else return true;
         }
-        public void Append(string e)
+        public void Append(string text)
         {
-            this.buffer += e;
+            this.buffer += text;
         }
         public string ExtractMessage()
         {
             // Call only after HasCompleteMessage returns true. Otherwise the indexes may be -1 and
             // Substring throws.
-            int e = this.buffer.IndexOf('|', 2);
-            int h = this.buffer.IndexOf('/', e + 2);
+            int start = this.buffer.IndexOf('|', 2);
+            int end = this.buffer.IndexOf('/', start + 2);
             // The frame runs from the '|' through two characters past the '/'. With '|' at 5 and
             // '/' at 12 it is 10 characters (positions 5 to 14), and the returned text is
             // positions 8 to 13. Only this frame is removed from the buffer, so an identical frame
             // after it is applied in its turn.
-            string i = this.buffer.Substring(e, h - e + 3);
-            this.buffer = this.buffer.Remove(e, i.Length);
-            i = i.Substring(3, i.Length - 4);
-            return i;
+            string message = this.buffer.Substring(start, end - start + 3);
+            this.buffer = this.buffer.Remove(start, message.Length);
+            message = message.Substring(3, message.Length - 4);
+            return message;
         }
     }
     internal sealed class ValueTable
@@ -128,28 +128,28 @@ namespace App
         /// <summary>
         /// Duplicate keys are allowed. Get and Set only ever reach the first entry with that key.
         /// </summary>
-        public void Put(string e, int h)
+        public void Put(string key, int value)
         {
-            values.Add(h);
-            keys.Add(e);
+            values.Add(value);
+            keys.Add(key);
         }
         /// <summary>
         /// Only the values are cleared. The keys and their order stay.
         /// </summary>
         public void ResetValues()
         {
-            for (int e = 0; e < values.Count; e++) values[e] = 0;
+            for (int i = 0; i < values.Count; i++) values[i] = 0;
         }
         /// <summary>
         /// An unknown key changes nothing.
         /// </summary>
-        public void SetValue(string e, int h)
+        public void SetValue(string key, int value)
         {
             for (int i = 0; i < keys.Count; i++)
             {
-                if (keys[i].Equals(e))
+                if (keys[i].Equals(key))
                 {
-                    values[i] = h;
+                    values[i] = value;
                     return;
                 }
             }
@@ -157,18 +157,18 @@ namespace App
         /// <summary>
         /// An unknown key returns 0, the same as a stored zero.
         /// </summary>
-        public int GetValue(string e)
+        public int GetValue(string key)
         {
-            int h = 0;
+            int value = 0;
             for (int i = 0; i < keys.Count; i++)
             {
-                if (keys[i].Equals(e))
+                if (keys[i].Equals(key))
                 {
-                    h = values[i];
+                    value = values[i];
                     break;
                 }
             }
-            return h;
+            return value;
         }
     }
     public sealed class ProgressDialog : ChildWindow

@@ -266,91 +266,91 @@ namespace App
         /// <summary>
         /// Picks which of the four played cards wins the trick: each card gets a score, and the
         /// first card with the highest score decides the return value. Jokers get a fixed score,
-        /// and a card of suit k gets a bonus on top of its initial value.
+        /// and a card of bonusSuit gets a bonus on top of its initial value.
         /// </summary>
-        private int ComputeTurns(ValueCapture e, ValueCapture h, ValueCapture i, ValueCapture j, Rank k)
+        private int ComputeTurns(ValueCapture first, ValueCapture second, ValueCapture third, ValueCapture fourth, Rank bonusSuit)
         {
-            Int32 eInt;
-            if (CardUtilities.IsJoker(e))
+            Int32 firstScore;
+            if (CardUtilities.IsJoker(first))
             {
-                eInt = Constants.GetInt(5978);
+                firstScore = Constants.GetInt(5978);
             }
-            else if (e.GetTarget() == k)
+            else if (first.GetTarget() == bonusSuit)
             {
-                eInt = e.GetInitialValue() + Constants.GetInt(5982);
-            }
-            else
-            {
-                eInt = e.GetInitialValue();
-            }
-
-            Int32 hInt;
-            if (CardUtilities.IsJoker(h))
-            {
-                hInt = Constants.GetInt(5986);
-            }
-            else if (h.GetTarget() == k)
-            {
-                hInt = h.GetInitialValue() + Constants.GetInt(5990);
-            }
-            else if (h.GetTarget() == e.GetTarget())
-            {
-                hInt = h.GetInitialValue();
+                firstScore = first.GetInitialValue() + Constants.GetInt(5982);
             }
             else
             {
-                hInt = Constants.GetInt(5994);
+                firstScore = first.GetInitialValue();
             }
 
-            Int32 iInt;
-            if (CardUtilities.IsJoker(i))
+            Int32 secondScore;
+            if (CardUtilities.IsJoker(second))
             {
-                iInt = Constants.GetInt(5998);
+                secondScore = Constants.GetInt(5986);
             }
-            else if (i.GetTarget() == k)
+            else if (second.GetTarget() == bonusSuit)
             {
-                iInt = i.GetInitialValue() + Constants.GetInt(6002);
+                secondScore = second.GetInitialValue() + Constants.GetInt(5990);
             }
-            else if (i.GetTarget() == e.GetTarget())
+            else if (second.GetTarget() == first.GetTarget())
             {
-                iInt = i.GetInitialValue();
+                secondScore = second.GetInitialValue();
             }
             else
             {
-                iInt = Constants.GetInt(6006);
+                secondScore = Constants.GetInt(5994);
             }
 
-            Int32 jInt;
-            if (CardUtilities.IsJoker(j))
+            Int32 thirdScore;
+            if (CardUtilities.IsJoker(third))
             {
-                jInt = Constants.GetInt(6010);
+                thirdScore = Constants.GetInt(5998);
             }
-            else if (j.GetTarget() == k)
+            else if (third.GetTarget() == bonusSuit)
             {
-                jInt = j.GetInitialValue() + Constants.GetInt(6014);
+                thirdScore = third.GetInitialValue() + Constants.GetInt(6002);
             }
-            else if (j.GetTarget() == e.GetTarget())
+            else if (third.GetTarget() == first.GetTarget())
             {
-                jInt = j.GetInitialValue();
+                thirdScore = third.GetInitialValue();
             }
             else
             {
-                jInt = Constants.GetInt(6018);
+                thirdScore = Constants.GetInt(6006);
             }
 
-            Int32 MaxInt = Math.Max(eInt, Math.Max(hInt, Math.Max(iInt, jInt)));
+            Int32 fourthScore;
+            if (CardUtilities.IsJoker(fourth))
+            {
+                fourthScore = Constants.GetInt(6010);
+            }
+            else if (fourth.GetTarget() == bonusSuit)
+            {
+                fourthScore = fourth.GetInitialValue() + Constants.GetInt(6014);
+            }
+            else if (fourth.GetTarget() == first.GetTarget())
+            {
+                fourthScore = fourth.GetInitialValue();
+            }
+            else
+            {
+                fourthScore = Constants.GetInt(6018);
+            }
 
-            // Ties resolve in favour of the earliest card, because the checks run e, h, i, j in
-            // order.
-            if (MaxInt == eInt)
+            Int32 maxScore = Math.Max(firstScore, Math.Max(secondScore, Math.Max(thirdScore, fourthScore)));
+
+            // Ties resolve in favour of the earliest card, because the checks run from the first
+            // card to the fourth.
+            if (maxScore == firstScore)
             {
                 return Constants.GetInt(6022);
             }
-            if (MaxInt == hInt)
+            if (maxScore == secondScore)
             {
                 return Constants.GetInt(6026);
             }
-            if (MaxInt == iInt)
+            if (maxScore == thirdScore)
             {
                 return Constants.GetInt(6030);
             }

@@ -29,9 +29,9 @@ try {
             context.Payload = Encoding.UTF8.GetString(e.Buffer, e.Offset, e.BytesTransferred);
             // Socket callbacks run off the UI thread, so page work goes through the Dispatcher.
             var operation_cs = Dispatcher.BeginInvoke(new Action(context.Pump));
-            var willRaiseCompleted_cs = socket.ReceiveAsync(e);
+            var willRaiseCompleted = socket.ReceiveAsync(e);
             // A receive that completes at once raises no Completed event, so it is handled here.
-            if (!willRaiseCompleted_cs) OnSocketReceive(socket, e);
+            if (!willRaiseCompleted) OnSocketReceive(socket, e);
         }
         else if (!this.suppressConnectMessage)
         {
@@ -74,7 +74,7 @@ try {
         SendMessage(ResourceStrings.ReadString(2988));
         clientSocket.Close();
     }
-    public void SendMessage(string e)
+    public void SendMessage(string message)
     {
 try {
         SocketAsyncEventArgs args = new SocketAsyncEventArgs();
@@ -84,7 +84,7 @@ try {
         var dataToSend = new List<ArraySegment<byte>>();
         // Outgoing text uses Encoding.Unicode while incoming text is decoded as UTF-8, so the two
         // directions use different byte formats.
-        dataToSend.Add(new ArraySegment<byte>(Encoding.Unicode.GetBytes(ResourceStrings.ReadString(2997) + e + ResourceStrings.ReadString(2997))));
+        dataToSend.Add(new ArraySegment<byte>(Encoding.Unicode.GetBytes(ResourceStrings.ReadString(2997) + message + ResourceStrings.ReadString(2997))));
         args.BufferList = dataToSend;
         var willRaiseCompleted = clientSocket.SendAsync(args);
 } catch (Exception) {}

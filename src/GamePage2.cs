@@ -216,9 +216,9 @@ namespace App
 				e.Completed += new EventHandler<SocketAsyncEventArgs>(OnSocketReceive);
 
 				Socket s = (Socket)(e.UserToken);
-				bool a = s.ReceiveAsync(e);
+				bool willRaiseCompleted = s.ReceiveAsync(e);
 				// A receive that completes at once raises no Completed event, so it is handled here.
-				if (!a) OnSocketReceive(s, e);
+				if (!willRaiseCompleted) OnSocketReceive(s, e);
 			}
 			else
 			{

@@ -255,15 +255,15 @@ namespace App
 
             return ret;
         }
-        private Button GetButtonFor(string e)
+        private Button GetButtonFor(string state)
         {
             // The second and third states map to buttons out of cycle order: 3102 to
             // secondChoiceButton and 3093 to exitButton. Any unmatched string gets fallbackButton.
-            if (e == ResourceStrings.ReadString(3082))
+            if (state == ResourceStrings.ReadString(3082))
                 return firstChoiceButton;
-            else if (e == ResourceStrings.ReadString(3102))
+            else if (state == ResourceStrings.ReadString(3102))
                 return secondChoiceButton;
-            else if (e == ResourceStrings.ReadString(3093))
+            else if (state == ResourceStrings.ReadString(3093))
                 return exitButton;
             else
                 return fallbackButton;

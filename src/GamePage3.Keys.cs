@@ -47,31 +47,31 @@ namespace App {
                     // board.
                     board.SetCard(new ValueCapture(Constants.GetInt(12582), (Rank)Constants.GetInt(12586)), Constants.GetInt(12590));
                     board.SetDealt(Constants.GetInt(12594) != 0, Constants.GetInt(12598));
-                    int j = Constants.GetInt(12602);
-                    int k = Constants.GetInt(12606);
-                    // j counts down while k walks the slot index upward. The loop ends only if the
-                    // step on j is positive. For example, a start of 3 with a step of 1 and a
+                    int remaining = Constants.GetInt(12602);
+                    int slot = Constants.GetInt(12606);
+                    // remaining counts down while slot walks the slot index upward. The loop ends
+                    // only if the step on remaining is positive. For example, a start of 3 with a step of 1 and a
                     // floor of 0 writes three slots.
-                    while (j > Constants.GetInt(12630)) {
-                        board.SetCard(new ValueCapture(Constants.GetInt(12610), (Rank)Constants.GetInt(12614)), k);
-                        board.SetDealt(Constants.GetInt(12618) != 0, k);
-                        j -= Constants.GetInt(12622);
-                        k += Constants.GetInt(12626);
+                    while (remaining > Constants.GetInt(12630)) {
+                        board.SetCard(new ValueCapture(Constants.GetInt(12610), (Rank)Constants.GetInt(12614)), slot);
+                        board.SetDealt(Constants.GetInt(12618) != 0, slot);
+                        remaining -= Constants.GetInt(12622);
+                        slot += Constants.GetInt(12626);
                     }
                     bestTimeLabel = "";
                 }
                 else if (bestTimeLabel.Contains(ResourceStrings.ReadString(19239))) {
                     // Same pattern as the board branch, but the loop cards take their value from
-                    // the counter l and their owner from currentPlayer.
+                    // the counter cardValue and their owner from currentPlayer.
                     wastePile.SetCard(new ValueCapture(Constants.GetInt(12634), (Rank)Constants.GetInt(12638)), Constants.GetInt(12642));
                     wastePile.SetDealt(Constants.GetInt(12646) != 0, Constants.GetInt(12650));
-                    int l = Constants.GetInt(12654);
-                    int m = Constants.GetInt(12658);
-                    while (l > Constants.GetInt(12674)) {
-                        wastePile.SetCard(new ValueCapture(l, currentPlayer), m);
-                        wastePile.SetDealt(Constants.GetInt(12662) != 0, m);
-                        l -= Constants.GetInt(12666);
-                        m += Constants.GetInt(12670);
+                    int cardValue = Constants.GetInt(12654);
+                    int slot = Constants.GetInt(12658);
+                    while (cardValue > Constants.GetInt(12674)) {
+                        wastePile.SetCard(new ValueCapture(cardValue, currentPlayer), slot);
+                        wastePile.SetDealt(Constants.GetInt(12662) != 0, slot);
+                        cardValue -= Constants.GetInt(12666);
+                        slot += Constants.GetInt(12670);
                     }
                     // After the countdown, a fixed range of slots is filled with one constant
                     // value. This can overwrite slots the loop just wrote if the ranges overlap.

@@ -11,7 +11,7 @@ namespace App
 {
     public sealed partial class GamePage3 : Page
     {
-        private int EvaluateLine(ValueCapture e, ValueCapture h, ValueCapture i, ValueCapture j)
+        private int EvaluateLine(ValueCapture first, ValueCapture second, ValueCapture third, ValueCapture fourth)
         {
             if (SettingsStore.OptionTwo)
             {
@@ -20,8 +20,8 @@ namespace App
                     // currentPlayer is replaced before any counter is computed, so the bonus
                     // comparisons below use the dragged player, not the previous one.
                     currentPlayer = dragCurrent;
-                    if (CardUtilities.CardsEqual(e, lastCell) || CardUtilities.CardsEqual(h, lastCell) ||
-                       CardUtilities.CardsEqual(i, lastCell) || CardUtilities.CardsEqual(j, lastCell))
+                    if (CardUtilities.CardsEqual(first, lastCell) || CardUtilities.CardsEqual(second, lastCell) ||
+                       CardUtilities.CardsEqual(third, lastCell) || CardUtilities.CardsEqual(fourth, lastCell))
                     {
                         gameOver = Constants.ReadInt(12054) != 0;
                         // The restart button is added only when the hint text differs from this
@@ -43,40 +43,40 @@ namespace App
                 }
             }
             int totalCounter1;
-            if (CardUtilities.IsJoker(e))
+            if (CardUtilities.IsJoker(first))
                 totalCounter1 = Constants.ReadInt(12090);
-            else if (e.GetTarget() == currentPlayer)
-                totalCounter1 = e.GetInitialValue() + Constants.ReadInt(12094);
+            else if (first.GetTarget() == currentPlayer)
+                totalCounter1 = first.GetInitialValue() + Constants.ReadInt(12094);
             else
-                totalCounter1 = e.GetInitialValue();
+                totalCounter1 = first.GetInitialValue();
             // A neighbour scores its value only when it matches the current player or the first
             // card's target. Any other target gets a fixed counter, so unrelated cards cannot win
             // on value.
             int totalCounter2;
-            if (CardUtilities.IsJoker(h))
+            if (CardUtilities.IsJoker(second))
                 totalCounter2 = Constants.ReadInt(12098);
-            else if (h.GetTarget() == currentPlayer)
-                totalCounter2 = h.GetInitialValue() + Constants.ReadInt(12102);
-            else if (h.GetTarget() == e.GetTarget())
-                totalCounter2 = h.GetInitialValue();
+            else if (second.GetTarget() == currentPlayer)
+                totalCounter2 = second.GetInitialValue() + Constants.ReadInt(12102);
+            else if (second.GetTarget() == first.GetTarget())
+                totalCounter2 = second.GetInitialValue();
             else
                 totalCounter2 = Constants.ReadInt(12106);
             int totalCounter3;
-            if (CardUtilities.IsJoker(i))
+            if (CardUtilities.IsJoker(third))
                 totalCounter3 = Constants.ReadInt(12110);
-            else if (i.GetTarget() == currentPlayer)
-                totalCounter3 = i.GetInitialValue() + Constants.ReadInt(12114);
-            else if (i.GetTarget() == e.GetTarget())
-                totalCounter3 = i.GetInitialValue();
+            else if (third.GetTarget() == currentPlayer)
+                totalCounter3 = third.GetInitialValue() + Constants.ReadInt(12114);
+            else if (third.GetTarget() == first.GetTarget())
+                totalCounter3 = third.GetInitialValue();
             else
                 totalCounter3 = Constants.ReadInt(12118);
             int totalCounter4;
-            if (CardUtilities.IsJoker(j))
+            if (CardUtilities.IsJoker(fourth))
                 totalCounter4 = Constants.ReadInt(12122);
-            else if (j.GetTarget() == currentPlayer)
-                totalCounter4 = j.GetInitialValue() + Constants.ReadInt(12126);
-            else if (j.GetTarget() == e.GetTarget())
-                totalCounter4 = j.GetInitialValue();
+            else if (fourth.GetTarget() == currentPlayer)
+                totalCounter4 = fourth.GetInitialValue() + Constants.ReadInt(12126);
+            else if (fourth.GetTarget() == first.GetTarget())
+                totalCounter4 = fourth.GetInitialValue();
             else
                 totalCounter4 = Constants.ReadInt(12130);
             int maxTotalCounter = Math.Max(totalCounter1, Math.Max(totalCounter2, Math.Max(totalCounter3, totalCounter4)));
@@ -87,7 +87,7 @@ namespace App
                 // card wins here while the first tied card wins the return value below.
                 if (maxTotalCounter == totalCounter1)
                 {
-                    if (!CardUtilities.IsJoker(e))
+                    if (!CardUtilities.IsJoker(first))
                     {
                         var options = new List<Rank>();
                         options.Add((Rank)Constants.ReadInt(12134));
@@ -95,12 +95,12 @@ namespace App
                         options.Add((Rank)Constants.ReadInt(12142));
                         options.Add((Rank)Constants.ReadInt(12146));
                         // Remove drops only the first match and returns false when the rank is
-                        // absent. Adding e's target afterwards can leave it in the list twice,
-                        // which doubles its chance in the random pick.
-                        bool l = options.Remove(h.GetTarget());
-                        bool m = options.Remove(i.GetTarget());
-                        bool n = options.Remove(j.GetTarget());
-                        options.Add(e.GetTarget());
+                        // absent. Adding the first card's target afterwards can leave it in the
+                        // list twice, which doubles its chance in the random pick.
+                        options.Remove(second.GetTarget());
+                        options.Remove(third.GetTarget());
+                        options.Remove(fourth.GetTarget());
+                        options.Add(first.GetTarget());
                         // With too few options left, the first one is taken and play is paused
                         // instead of choosing at random.
                         if (options.Count() > Constants.ReadInt(12150))
@@ -114,35 +114,35 @@ namespace App
                 }
                 if (maxTotalCounter == totalCounter2)
                 {
-                    if (!CardUtilities.IsJoker(h))
+                    if (!CardUtilities.IsJoker(second))
                     {
                         // A neighbour sharing the first card's target leaves lastPosition
                         // unchanged even when it holds the maximum.
-                        if (h.GetTarget() != e.GetTarget())
+                        if (second.GetTarget() != first.GetTarget())
                         {
-                            lastPosition = h.GetTarget();
+                            lastPosition = second.GetTarget();
                             isPaused = Constants.ReadInt(12158) != 0;
                         }
                     }
                 }
                 if (maxTotalCounter == totalCounter3)
                 {
-                    if (!CardUtilities.IsJoker(i))
+                    if (!CardUtilities.IsJoker(third))
                     {
-                        if (i.GetTarget() != e.GetTarget())
+                        if (third.GetTarget() != first.GetTarget())
                         {
-                            lastPosition = i.GetTarget();
+                            lastPosition = third.GetTarget();
                             isPaused = Constants.ReadInt(12162) != 0;
                         }
                     }
                 }
                 if (maxTotalCounter == totalCounter4)
                 {
-                    if (!CardUtilities.IsJoker(j))
+                    if (!CardUtilities.IsJoker(fourth))
                     {
-                        if (j.GetTarget() != e.GetTarget())
+                        if (fourth.GetTarget() != first.GetTarget())
                         {
-                            lastPosition = j.GetTarget();
+                            lastPosition = fourth.GetTarget();
                             isPaused = Constants.ReadInt(12166) != 0;
                         }
                     }
@@ -159,44 +159,44 @@ namespace App
             return Constants.ReadInt(12182);
         }
 
-        private int CountSequence(Deck e, Deck h)
+        private int CountSequence(Deck deck, Deck secondDeck)
         {
             int selfCounter = Constants.ReadInt(12186);
             // Counting starts at the current player's suit offset and steps downward, one card
             // value per pass.
-            int TCounter = GetSuitOffset(currentPlayer);
+            int cardValue = GetSuitOffset(currentPlayer);
             // With OptionNine set, finding this fixed card in the second deck gives a bonus that
             // does not depend on the sequence.
             if (SettingsStore.OptionNine)
-                if (h.FindCardIndex(new ValueCapture(Constants.ReadInt(12190), (Rank)Constants.ReadInt(12194)), Constants.ReadInt(12198) != 0) != Constants.ReadInt(12202))
+                if (secondDeck.FindCardIndex(new ValueCapture(Constants.ReadInt(12190), (Rank)Constants.ReadInt(12194)), Constants.ReadInt(12198) != 0) != Constants.ReadInt(12202))
                     selfCounter += Constants.ReadInt(12206);
 
-            if (e.FindCardIndex(new ValueCapture(TCounter, currentPlayer), Constants.ReadInt(12210) != 0) != Constants.ReadInt(12214))
+            if (deck.FindCardIndex(new ValueCapture(cardValue, currentPlayer), Constants.ReadInt(12210) != 0) != Constants.ReadInt(12214))
             {
                 selfCounter += Constants.ReadInt(12218);
-                TCounter -= Constants.ReadInt(12222);
-                int index = e.FindCardIndex(new ValueCapture(TCounter, currentPlayer), Constants.ReadInt(12226) != 0);
+                cardValue -= Constants.ReadInt(12222);
+                int index = deck.FindCardIndex(new ValueCapture(cardValue, currentPlayer), Constants.ReadInt(12226) != 0);
                 // The walk goes on while the next card is in the deck or already in blinkSteps. A
-                // card found only in blinkSteps lowers TCounter without adding to the count, so
+                // card found only in blinkSteps lowers cardValue without adding to the count, so
                 // gaps already shown do not end the sequence.
-                while (index != Constants.ReadInt(12246) || IndexOfCell(new ValueCapture(TCounter, currentPlayer)) != Constants.ReadInt(12250))
+                while (index != Constants.ReadInt(12246) || IndexOfCell(new ValueCapture(cardValue, currentPlayer)) != Constants.ReadInt(12250))
                 {
                     if (index != Constants.ReadInt(12230))
                     {
                         // Jokers keep the sequence going but add nothing to the count.
-                        if (!CardUtilities.IsJoker(e.GetCard(index)))
+                        if (!CardUtilities.IsJoker(deck.GetCard(index)))
                         {
                             selfCounter += Constants.ReadInt(12234);
                         }
                     }
-                    TCounter -= Constants.ReadInt(12238);
-                    index = e.FindCardIndex(new ValueCapture(TCounter, currentPlayer), Constants.ReadInt(12242) != 0);
+                    cardValue -= Constants.ReadInt(12238);
+                    index = deck.FindCardIndex(new ValueCapture(cardValue, currentPlayer), Constants.ReadInt(12242) != 0);
                 }
             }
             return selfCounter;
         }
 
-        private int IndexOfCell(ValueCapture e)
+        private int IndexOfCell(ValueCapture card)
         {
             int notFound = Constants.ReadInt(12254);
             int i = Constants.ReadInt(12258);
@@ -204,7 +204,7 @@ namespace App
             // indexer. Returns notFound when the card is absent or the sequence is empty.
             while (i < blinkSteps.Count())
             {
-                if (CardUtilities.CardsEqual(blinkSteps.ElementAt(i), e))
+                if (CardUtilities.CardsEqual(blinkSteps.ElementAt(i), card))
                 {
                     return i;
                 }
@@ -213,9 +213,9 @@ namespace App
             return notFound;
         }
 
-        private Rank PickRandomPlayer(Deck e)
+        private Rank PickRandomPlayer(Deck deck)
         {
-            Rank g = (Rank)Constants.ReadInt(12266);
+            Rank player = (Rank)Constants.ReadInt(12266);
             var options = new Rank[Constants.ReadInt(12270)];
             Rank none = (Rank)Constants.ReadInt(12290);
             options[Constants.ReadInt(12286)] = none;
@@ -228,7 +228,7 @@ namespace App
             // the count of its matching cards equals the configured value.
             if (currentPlayer != 0)
             {
-                var cards = e.GetCards(Constants.ReadInt(12298) != 0);
+                var cards = deck.GetCards(Constants.ReadInt(12298) != 0);
                 // The predicates are created once and cached in fields, so repeated calls reuse
                 // the same delegate.
                 if (CardTest15 == null)
@@ -242,7 +242,7 @@ namespace App
             }
             if (Constants.ReadInt(12318) != (int)currentPlayer)
             {
-                var cards = e.GetCards(Constants.ReadInt(12322) != 0);
+                var cards = deck.GetCards(Constants.ReadInt(12322) != 0);
                 if (CardTest16 == null)
                     CardTest16 = IsStateMatch02;
                 var matches = cards.Where(CardTest16);
@@ -254,7 +254,7 @@ namespace App
             }
             if (Constants.ReadInt(12342) != (int)currentPlayer)
             {
-                var cards = e.GetCards(Constants.ReadInt(12346) != 0);
+                var cards = deck.GetCards(Constants.ReadInt(12346) != 0);
                 if (CardTest17 == null)
                     CardTest17 = IsStateMatch03;
                 var matches = cards.Where(CardTest17);
@@ -266,7 +266,7 @@ namespace App
             }
             if (Constants.ReadInt(12366) != (int)currentPlayer)
             {
-                var cards = e.GetCards(Constants.ReadInt(12370) != 0);
+                var cards = deck.GetCards(Constants.ReadInt(12370) != 0);
                 if (CardTest18 == null)
                     CardTest18 = IsStateMatch04;
                 var matches = cards.Where(CardTest18);
@@ -281,18 +281,18 @@ namespace App
                 // The start index is random, and the walk below moves forward to the next filled
                 // slot. Players after an empty slot are therefore picked more often.
                 int index = CardUtilities.RandomSource.Next(Constants.ReadInt(12390), Constants.ReadInt(12394));
-                g = options[index];
+                player = options[index];
                 // The wrap-around walk ends only if at least one slot holds a value other than the
                 // empty marker; found is set only together with filling a slot, so the walk never
                 // runs over an all-empty array.
-                while ((int)g == Constants.ReadInt(12406))
+                while ((int)player == Constants.ReadInt(12406))
                 {
                     index += Constants.ReadInt(12398);
                     index %= Constants.ReadInt(12402);
-                    g = options[index];
+                    player = options[index];
                 }
             }
-            return g;
+            return player;
         }
     }
 }

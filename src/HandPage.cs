@@ -271,24 +271,24 @@ namespace App
         /// <summary>
         /// Changes only the one special value to its sort key; every other value is its own key.
         /// </summary>
-        private int Normalize(int e)
+        private int Normalize(int value)
         {
-            if (e == Constants.GetInt32(308))
+            if (value == Constants.GetInt32(308))
                 return Constants.GetInt32(312);                 
             else
-                return e;
+                return value;
         }
         /// <summary>
         /// The default rank and two other ranks get their own keys; every other rank shares one key
         /// and so ties when sorting.
         /// </summary>
-        private int Normalize(Rank e)
+        private int Normalize(Rank rank)
         {
-            if (e == default(Rank))
+            if (rank == default(Rank))
                 return Constants.GetInt32(316);
-            if ((int)e == Constants.GetInt32(320))
+            if ((int)rank == Constants.GetInt32(320))
                 return Constants.GetInt32(324);
-            if ((int)e == Constants.GetInt32(328))
+            if ((int)rank == Constants.GetInt32(328))
                 return Constants.GetInt32(332);
             return Constants.GetInt32(336);
         }

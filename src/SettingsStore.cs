@@ -105,13 +105,13 @@ using System.Xml;
             if (resetDefaults)
             {
                 Level= Constants.DB_TYPE_CISCO;
-                bool b= Constants.NO_CACHE;
-                OptionNine = b;
-                OptionFour = b;
-                OptionFive = b;
-                OptionSix = b;
-                OptionThree = b;
-                OptionTwo = b;
+                bool noCache= Constants.NO_CACHE;
+                OptionNine = noCache;
+                OptionFour = noCache;
+                OptionFive = noCache;
+                OptionSix = noCache;
+                OptionThree = noCache;
+                OptionTwo = noCache;
                 OptionSeven = Constants.DEBUG_MODE;
                 OptionEight = Constants.REMOVE_CACHED_FILES;
                 OptionTen = Constants.TEST_CSO_CALL;

@@ -93,8 +93,8 @@ namespace App {
         /// Only the first three option switches depend on the sound switch, and OptionFourCheckBox
         /// stays enabled either way.
         /// </summary>
-        private void chkSO_Click(bool e) {
-            if (e) {
+        private void chkSO_Click(bool enabled) {
+            if (enabled) {
                 OptionOneCheckBox.IsEnabled = true;
                 OptionTwoCheckBox.IsEnabled = true;
                 OptionThreeCheckBox.IsEnabled = true;
