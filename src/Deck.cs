@@ -27,24 +27,16 @@ public sealed class Deck
         count = size;
         // All four suits start with the same enabled flag, and all four with the same locked flag,
         // each read once from a constant.
-        Deck self1 = this;
-        Deck self2 = this;
-        Deck self3 = this;
-        Deck self4 = this;
         Int32 enabledValue = Constants.GetValue(14246);
         Int32 index;
         var enabled = enabledValue != 0;
-        self4.unsetEnabled = enabledValue != 0;
-        self1.thirdEnabled = self2.firstEnabled = self3.secondEnabled = enabled;
-        Deck self5 = this;
-        Deck self6 = this;
-        Deck self7 = this;
-        Deck self8 = this;
+        this.unsetEnabled = enabledValue != 0;
+        this.thirdEnabled = this.firstEnabled = this.secondEnabled = enabled;
         var lockedValue = Constants.GetValue(14250);
         {
             var locked = lockedValue != 0;
-            self8.unsetLocked = lockedValue != 0;
-            self5.thirdLocked = self6.firstLocked = self7.secondLocked = locked;
+            this.unsetLocked = lockedValue != 0;
+            this.thirdLocked = this.firstLocked = this.secondLocked = locked;
             // Every slot gets a dealt flag and a placeholder card so that no entry of cards is
             // null before SetCard fills it.
             for (index = Constants.GetValue(14254);

@@ -256,25 +256,25 @@ namespace App {
                     for (int i2 = Constants.GetInt(7330); i2 < count; i2 += Constants.GetInt(7338)) {
                         this.CardCanvas.Children.RemoveAt(this.CardCanvas.Children.Count() - Constants.GetInt(7334));
                     }
-                    Button[] btnArr2 = new Button[Constants.GetInt(7354)];
+                    Button[] btnArr = new Button[Constants.GetInt(7354)];
                     Image[] imageArr = new Image[Constants.GetInt(7358)];
                     int i4 = Constants.GetInt(7362);
                     int downMargin = Constants.GetInt(7366);
                     // Lays out face-down buttons at evenly stepped left margins. Each tag maps,
                     // through the offset in OnbtnClick1, to a card in playerHand.
                     while (i4 < Constants.GetInt(7426)) {
-                        btnArr2[i4] = new Button();
+                        btnArr[i4] = new Button();
                         imageArr[i4] = new Image();
                         imageArr[i4].SetValue(Image.SourceProperty, new BitmapImage(new Uri(ResourceStrings.ReadString(559), (UriKind)Constants.GetInt(7370))));
-                        btnArr2[i4].Content = imageArr[i4];
-                        btnArr2[i4].Width = Constants.GetDouble(7374);
-                        btnArr2[i4].Height = Constants.GetDouble(7382);
-                        btnArr2[i4].Tag = i4.ToString();
-                        btnArr2[i4].Margin = new Thickness(Constants.GetInt(7390) + downMargin, Constants.GetDouble(7394), Constants.GetDouble(7402), Constants.GetDouble(7410));
-                        btnArr2[i4].MouseEnter += new MouseEventHandler(OnMouseEnter);
-                        btnArr2[i4].Click += new RoutedEventHandler(OnbtnClick1);
-                        btnArr2[i4].MouseLeave += new MouseEventHandler(OnMouseLeave);
-                        this.CardCanvas.Children.Add(btnArr2[i4]);
+                        btnArr[i4].Content = imageArr[i4];
+                        btnArr[i4].Width = Constants.GetDouble(7374);
+                        btnArr[i4].Height = Constants.GetDouble(7382);
+                        btnArr[i4].Tag = i4.ToString();
+                        btnArr[i4].Margin = new Thickness(Constants.GetInt(7390) + downMargin, Constants.GetDouble(7394), Constants.GetDouble(7402), Constants.GetDouble(7410));
+                        btnArr[i4].MouseEnter += new MouseEventHandler(OnMouseEnter);
+                        btnArr[i4].Click += new RoutedEventHandler(OnbtnClick1);
+                        btnArr[i4].MouseLeave += new MouseEventHandler(OnMouseLeave);
+                        this.CardCanvas.Children.Add(btnArr[i4]);
                         i4 += Constants.GetInt(7418);
                         downMargin += Constants.GetInt(7422);
                     }
@@ -1047,30 +1047,30 @@ namespace App {
             }
             this.playerHand = sortedHand;
 
-            Button[] arr1 = new Button[Constants.GetInt(8422)];
-            Image[] arr2 = new Image[Constants.GetInt(8426)];
+            Button[] btnArr = new Button[Constants.GetInt(8422)];
+            Image[] imageArr = new Image[Constants.GetInt(8426)];
             Button btnP = new Button();
             Image imgP = new Image();
             int index = Constants.GetInt(8430);
             int leftMargin = Constants.GetInt(8434);
             while (index < Constants.GetInt(8494)) {
-                arr1[index] = new Button();
-                arr2[index] = new Image();
+                btnArr[index] = new Button();
+                imageArr[index] = new Image();
                 ValueCapture shownCard = new ValueCapture(sortedHand.GetCard(index).GetInitialValue(), sortedHand.GetCard(index).GetTarget());
-                arr2[index].SetValue(Image.SourceProperty, new BitmapImage(new Uri(CardUtilities.FormatCard(shownCard), (UriKind)Constants.GetInt(8438))));
-                arr1[index].Content = arr2[index];
-                arr1[index].Tag = index.ToString();
-                arr1[index].Width = Constants.GetDouble(8442);
-                arr1[index].Height = Constants.GetDouble(8450);
-                arr1[index].Margin = new Thickness(Constants.GetInt(8458) + leftMargin, Constants.GetDouble(8462), Constants.GetDouble(8470), Constants.GetDouble(8478));
+                imageArr[index].SetValue(Image.SourceProperty, new BitmapImage(new Uri(CardUtilities.FormatCard(shownCard), (UriKind)Constants.GetInt(8438))));
+                btnArr[index].Content = imageArr[index];
+                btnArr[index].Tag = index.ToString();
+                btnArr[index].Width = Constants.GetDouble(8442);
+                btnArr[index].Height = Constants.GetDouble(8450);
+                btnArr[index].Margin = new Thickness(Constants.GetInt(8458) + leftMargin, Constants.GetDouble(8462), Constants.GetDouble(8470), Constants.GetDouble(8478));
                 // Only clickable hands get handlers, so a shown-only hand cannot start a swap.
                 if (clickable) {
-                    arr1[index].MouseEnter += new MouseEventHandler(OnMouseEnter);
-                    arr1[index].Click += new RoutedEventHandler(OnBtnClickWin);
-                    arr1[index].MouseLeave += new MouseEventHandler(OnMouseLeave);
-                    arr1[index].Cursor = System.Windows.Input.Cursors.Hand;
+                    btnArr[index].MouseEnter += new MouseEventHandler(OnMouseEnter);
+                    btnArr[index].Click += new RoutedEventHandler(OnBtnClickWin);
+                    btnArr[index].MouseLeave += new MouseEventHandler(OnMouseLeave);
+                    btnArr[index].Cursor = System.Windows.Input.Cursors.Hand;
                 }
-                this.CardCanvas.Children.Add(arr1[index]);
+                this.CardCanvas.Children.Add(btnArr[index]);
                 index += Constants.GetInt(8486);
                 leftMargin += Constants.GetInt(8490);
             }

@@ -28,7 +28,7 @@ try {
             // the args buffer is reused and later data would overwrite it.
             context.Payload = Encoding.UTF8.GetString(e.Buffer, e.Offset, e.BytesTransferred);
             // Socket callbacks run off the UI thread, so page work goes through the Dispatcher.
-            var operation_cs = Dispatcher.BeginInvoke(new Action(context.Pump));
+            Dispatcher.BeginInvoke(new Action(context.Pump));
             var willRaiseCompleted = socket.ReceiveAsync(e);
             // A receive that completes at once raises no Completed event, so it is handled here.
             if (!willRaiseCompleted) OnSocketReceive(socket, e);
@@ -39,12 +39,12 @@ try {
             {
                 idleAction = new Action(ShowAlert);
             }
-            var dialogOperation_cs = Dispatcher.BeginInvoke(idleAction);
+            Dispatcher.BeginInvoke(idleAction);
             if (resetAction == null)
             {
                 resetAction = new Action(NavigateHome);
             }
-            var operation_cs = Dispatcher.BeginInvoke(resetAction);
+            Dispatcher.BeginInvoke(resetAction);
             // Set after the alert is queued, so a dropped connection warns the player only once.
             this.suppressConnectMessage = Constants.ReadInt(700) != 0;
         }

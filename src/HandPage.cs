@@ -186,23 +186,23 @@ namespace App
                     .ThenBy(e => TargetOrderKey(e));
 
                 // The list always holds four cards here, so Last never sees an empty sequence.
-                var bestDesignerStep4 = scoreSortedListResult.Last();
+                var bestCard = scoreSortedListResult.Last();
 
 
 
                 // Slots are checked in this order; a card equal to several drawn cards goes to the
                 // first match, and anything unmatched falls to the last branch.
-                if (CardUtilities.CardsEqual(bestDesignerStep4, otherCard1))
+                if (CardUtilities.CardsEqual(bestCard, otherCard1))
                 {
                     this.resultText = ResourceStrings.ReadString(640);
                     ScoreLabel.Foreground = new SolidColorBrush(Color.FromArgb((byte)Constants.GetInt32(116), (byte)Constants.GetInt32(120), (byte)Constants.GetInt32(124), (byte)Constants.GetInt32(128))); 
                 }
-                else if (CardUtilities.CardsEqual(bestDesignerStep4, otherCard2))
+                else if (CardUtilities.CardsEqual(bestCard, otherCard2))
                 {
                     this.resultText = ResourceStrings.ReadString(687);
                     Slot2Label.Foreground = new SolidColorBrush(Color.FromArgb((byte)Constants.GetInt32(132), (byte)Constants.GetInt32(136), (byte)Constants.GetInt32(140), (byte)Constants.GetInt32(144)));
                 }
-                else if (CardUtilities.CardsEqual(bestDesignerStep4, otherCard3))
+                else if (CardUtilities.CardsEqual(bestCard, otherCard3))
                 {
                     this.resultText = ResourceStrings.ReadString(710);
                     Slot3Label.Foreground = new SolidColorBrush(Color.FromArgb((byte)Constants.GetInt32(148), (byte)Constants.GetInt32(152), (byte)Constants.GetInt32(156), (byte)Constants.GetInt32(160))); 

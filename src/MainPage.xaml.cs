@@ -58,7 +58,7 @@ namespace App
                 DBConnection dbc = new DBConnection();
                 // The handler is attached before the async call so the completion cannot be
                 // missed.
-                dbc.GetClient().getAgeCompleted +=new EventHandler<getAgeCompletedEventArgs>(dbc_getAgeCompleted4);
+                dbc.GetClient().getAgeCompleted +=new EventHandler<getAgeCompletedEventArgs>(OnAutoSignInCompleted);
                 RefreshLink.Content = "Sign In";
                 RefreshLink.IsEnabled = false;
 
@@ -83,12 +83,12 @@ namespace App
 
             DBConnection dbc = new DBConnection();
 
-            dbc.GetClient().getAgeCompleted += new EventHandler<getAgeCompletedEventArgs>(dbc_getAgeCompleted0);
+            dbc.GetClient().getAgeCompleted += new EventHandler<getAgeCompletedEventArgs>(OnNetworkCheckCompleted);
 
             dbc.GetClient().getAgeAsync(InstallRecord.Tag, "0", CryptoHelper.NewUniqueId());
         }
 
-        void dbc_getAgeCompleted0(object sender, getAgeCompletedEventArgs e)
+        void OnNetworkCheckCompleted(object sender, getAgeCompletedEventArgs e)
         {
             if (e.Error == null)
             {
@@ -102,7 +102,7 @@ namespace App
             }
         }
 
-        void dbc_getAgeCompleted4(object sender, getAgeCompletedEventArgs e)
+        void OnAutoSignInCompleted(object sender, getAgeCompletedEventArgs e)
         {
             // The link is reset whether the call succeeded or failed.
             RefreshLink.Content = "Sign In";

@@ -151,14 +151,14 @@ namespace App
 
                 // A second connection is used so that each completion handler receives only its
                 // own query result.
-                DBConnection dbcT2 = new DBConnection();
-                dbcT2.GetClient().getAgeCompleted += new EventHandler<ObsaTec.DBConnectNew.getAgeCompletedEventArgs>(dbc_getAgeCompleted1);
+                DBConnection leaderboardDbc = new DBConnection();
+                leaderboardDbc.GetClient().getAgeCompleted += new EventHandler<ObsaTec.DBConnectNew.getAgeCompletedEventArgs>(leaderboardDbc_getAgeCompleted);
                 if (MetricSelector.SelectedIndex == 0)
-                    dbcT2.GetClient().getAgeAsync(InstallRecord.Tag, ConfigStore.PROP_QRY_GET_LEADERBOARD_SCORE, CryptoHelper.NewUniqueId());
+                    leaderboardDbc.GetClient().getAgeAsync(InstallRecord.Tag, ConfigStore.PROP_QRY_GET_LEADERBOARD_SCORE, CryptoHelper.NewUniqueId());
                 else if (MetricSelector.SelectedIndex == 1)
-                    dbcT2.GetClient().getAgeAsync(InstallRecord.Tag, ConfigStore.PROP_QRY_GET_LEADERBOARD_GAMES, CryptoHelper.NewUniqueId());
+                    leaderboardDbc.GetClient().getAgeAsync(InstallRecord.Tag, ConfigStore.PROP_QRY_GET_LEADERBOARD_GAMES, CryptoHelper.NewUniqueId());
                 else
-                    dbcT2.GetClient().getAgeAsync(InstallRecord.Tag, ConfigStore.PROP_QRY_GET_LEADERBOARD_WINS, CryptoHelper.NewUniqueId());
+                    leaderboardDbc.GetClient().getAgeAsync(InstallRecord.Tag, ConfigStore.PROP_QRY_GET_LEADERBOARD_WINS, CryptoHelper.NewUniqueId());
             }
         }
 
@@ -176,7 +176,7 @@ namespace App
                     InstallRecord.StartupDelay = Convert.ToInt32(StatusText.Text);
             }
         }
-        private void dbc_getAgeCompleted1(object sender, ObsaTec.DBConnectNew.getAgeCompletedEventArgs e)
+        private void leaderboardDbc_getAgeCompleted(object sender, ObsaTec.DBConnectNew.getAgeCompletedEventArgs e)
         {
             if (e.Error == null)
             {
