@@ -10,7 +10,7 @@ namespace App
     public LogoutDialog()
     {
         this.InitializeComponent();
-        ((ContentControl) this.messageLabel).Content = (object) InstallRecord.Tag;
+        this.messageLabel.Content = InstallRecord.Tag;
     }
 
     /// <summary>
@@ -27,7 +27,7 @@ namespace App
         if ((int) e.Key == Constants.ReadInt32(13958) || (int) e.Key == Constants.ReadInt32(13962))
         {
             this.DialogResult = new bool?(Constants.ReadInt32(13966) != 0);
-            ((DependencyObject) System.Windows.Application.Current.RootVisual).SetValue(Control.IsEnabledProperty, (object) (Constants.ReadInt32(13970) != 0));
+            System.Windows.Application.Current.RootVisual.SetValue(Control.IsEnabledProperty, Constants.ReadInt32(13970) != 0);
         }
     }
 
@@ -38,7 +38,7 @@ namespace App
     protected override void OnClosed(EventArgs e)
     {
         base.OnClosed(e);
-        ((DependencyObject) System.Windows.Application.Current.RootVisual).SetValue(Control.IsEnabledProperty, (object) (Constants.ReadInt32(13974) != 0));
+        System.Windows.Application.Current.RootVisual.SetValue(Control.IsEnabledProperty, Constants.ReadInt32(13974) != 0);
     }
 
     /// <summary>
@@ -51,7 +51,7 @@ namespace App
         InstallRecord.Signature = "";
         InstallRecord.Provision(Constants.ReadInt32(13978) != 0, Constants.ReadInt32(13982) != 0);
         this.DialogResult = new bool?(Constants.ReadInt32(13986) != 0);
-        ((DependencyObject) System.Windows.Application.Current.RootVisual).SetValue(Control.IsEnabledProperty, (object) (Constants.ReadInt32(13990) != 0));
+        System.Windows.Application.Current.RootVisual.SetValue(Control.IsEnabledProperty, Constants.ReadInt32(13990) != 0);
     }
 }
 }

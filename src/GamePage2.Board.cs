@@ -9,10 +9,7 @@ namespace App
         /// </summary>
         void ArrangeTiles(ValueCapture card, string seat, int count)
         {
-            System.Windows.Controls.Button button = new System.Windows.Controls.Button();
-            // The button built on the line above is replaced at once; only the button returned for
-            // the seat is used after this point.
-            button = GetButtonFor(seat);
+            System.Windows.Controls.Button button = GetButtonFor(seat);
 
             // The single card button for the seat is updated only when the card differs from the
             // fixed comparison card. Otherwise it keeps its current image and visibility.

@@ -79,7 +79,7 @@ namespace App {
                         openSuits[Constants.Get(10138)] = (Rank)Constants.Get(10142);
                     if (piles[Constants.Get(10146)].IsSuitEnabled(currentPlayer) && Constants.Get(10150) != (int)currentPlayer && !piles[Constants.Get(10154)].IsSuitEnabled((Rank)Constants.Get(10158)) && piles[Constants.Get(10162)].IsSuitExhausted((Rank)Constants.Get(10166)))
                         openSuits[Constants.Get(10170)] = (Rank)Constants.Get(10174);
-                    if (piles[Constants.Get(10178)].IsSuitEnabled(currentPlayer) && (int)currentPlayer != 0 && !piles[Constants.Get(10182)].IsSuitEnabled((Rank)Constants.Get(10186)) && piles[Constants.Get(10190)].IsSuitExhausted((Rank)Constants.Get(10194)))
+                    if (piles[Constants.Get(10178)].IsSuitEnabled(currentPlayer) && currentPlayer != 0 && !piles[Constants.Get(10182)].IsSuitEnabled((Rank)Constants.Get(10186)) && piles[Constants.Get(10190)].IsSuitExhausted((Rank)Constants.Get(10194)))
                         openSuits[Constants.Get(10198)] = (Rank)Constants.Get(10202);
 
                     if ((int)openSuits[Constants.Get(10206)] != Constants.Get(10210) || (int)openSuits[Constants.Get(10214)] != Constants.Get(10218) || (int)openSuits[Constants.Get(10222)] != Constants.Get(10226) || (int)openSuits[Constants.Get(10230)] != Constants.Get(10234)) {
@@ -115,7 +115,7 @@ namespace App {
                             lockedSuits[Constants.Get(10354)] = (Rank)Constants.Get(10358);
                         if (Constants.Get(10362) != (int)currentPlayer && piles[Constants.Get(10366)].IsSuitLocked((Rank)Constants.Get(10370)) && piles[Constants.Get(10374)].IsSuitExhausted((Rank)Constants.Get(10378)))
                             lockedSuits[Constants.Get(10382)] = (Rank)Constants.Get(10386);
-                        if ((int)currentPlayer != 0 && piles[Constants.Get(10390)].IsSuitLocked((Rank)Constants.Get(10394)) && piles[Constants.Get(10398)].IsSuitExhausted((Rank)Constants.Get(10402)))
+                        if (currentPlayer != 0 && piles[Constants.Get(10390)].IsSuitLocked((Rank)Constants.Get(10394)) && piles[Constants.Get(10398)].IsSuitExhausted((Rank)Constants.Get(10402)))
                             lockedSuits[Constants.Get(10406)] = (Rank)Constants.Get(10410);
 
                         if ((int)lockedSuits[Constants.Get(10414)] != Constants.Get(10418) || (int)lockedSuits[Constants.Get(10422)] != Constants.Get(10426) || (int)lockedSuits[Constants.Get(10430)] != Constants.Get(10434) || (int)lockedSuits[Constants.Get(10438)] != Constants.Get(10442)) {

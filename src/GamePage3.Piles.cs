@@ -158,8 +158,7 @@ namespace App
         /// </summary>
         private void RenderPile(Deck deck, ValueCapture topCard, string pileKey)
         {
-            Button bCurrent = new Button();
-            bCurrent = GetButtonFor(pileKey);
+            Button bCurrent = GetButtonFor(pileKey);
             ValueCapture cell;
             Image unknownSquare;
             // A card equal to (0, Unset) means there is no top card, and the seat's button then

@@ -84,7 +84,7 @@ namespace App
             // retrieves the card stored in the button's 'Tag'
             ValueCapture playerPressed = (ValueCapture)clickedButton.Tag;
 
-            // When OptionTwo is set, the turn is forced to Player4 before any checks run, unless
+            // When OptionTwo is set, the turn is forced to Rank.Fourth before any checks run, unless
             // the game is over.
             if(SettingsStore.OptionTwo){
             

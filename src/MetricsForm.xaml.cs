@@ -33,7 +33,7 @@ namespace App
             PlayedValueLabel.Content = ConfigStore.Retries.ToString() ;
             // Zero in the divisor gives 0%. The float result is cut down to an int, so 30 over 40
             // gives 75 and 2 over 3 gives 66.
-            int ScorePercentage = ConfigStore.Retries != 0 ? (int)((float)ConfigStore.Delay / (float)ConfigStore.Retries * 100.0f) : 0;
+            int ScorePercentage = ConfigStore.Retries != 0 ? (int)((float)ConfigStore.Delay / ConfigStore.Retries * 100.0f) : 0;
             PointsValueLabel.Content = ConfigStore.Delay.ToString() + " (" + ScorePercentage.ToString() + "%)";
             GoalDifferenceValueLabel.Content = (ConfigStore.Retries - ConfigStore.Delay).ToString();
             DrawsValueLabel.Content = ConfigStore.Interval.ToString();

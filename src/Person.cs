@@ -62,10 +62,10 @@ namespace App
             // Validation runs before the field is assigned, so an invalid name throws
             // ValidationException and the old value stays.
             string candidate = value;
-            ValidationContext context = new ValidationContext((object) this, null, null);
+            ValidationContext context = new ValidationContext(this, null, null);
             // MemberName must match the property whose attributes ValidateProperty checks.
             context.MemberName = ResourceStrings.ReadString(1359);
-            Validator.ValidateProperty((object) candidate, context);
+            Validator.ValidateProperty(candidate, context);
             this.name = value;
             this.OnPropertyChanged(ResourceStrings.ReadString(1359));
         }
@@ -125,7 +125,7 @@ namespace App
     private void OnPropertyChanged(string propertyName)
     {
         if (this.PropertyChanged != null)
-            this.PropertyChanged((object) this, new PropertyChangedEventArgs(propertyName));
+            this.PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
     }
 
     public event PropertyChangedEventHandler PropertyChanged;

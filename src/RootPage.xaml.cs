@@ -93,22 +93,18 @@ namespace App {
 			if ((SettingsStore.OptionSeven)) {
 				SettingsStore.Level = Constants.GetValue(9266);
 			}
-			// The result of Navigate is stored but never read.
-			bool navigated;
-			navigated = this.NavigationService.Navigate(new System.Uri(ResourceStrings.ReadString(18555), ((System.UriKind)(Constants.GetValue(9270)))));
+			this.NavigationService.Navigate(new System.Uri(ResourceStrings.ReadString(18555), ((System.UriKind)(Constants.GetValue(9270)))));
 		}
 
 		private void hyperlinkButton2_Click(object sender, System.Windows.RoutedEventArgs e) {
 			System.Windows.Browser.HtmlWindow window;
 			window = System.Windows.Browser.HtmlPage.Window;
-			System.Windows.Browser.HtmlWindow opened;
 			// HtmlPage.Window works only inside the browser host.
-			opened = window.Navigate(new System.Uri(ResourceStrings.ReadString(18572)), ResourceStrings.ReadString(18631), ResourceStrings.ReadString(18644));
+			window.Navigate(new System.Uri(ResourceStrings.ReadString(18572)), ResourceStrings.ReadString(18631), ResourceStrings.ReadString(18644));
 		}
 
 		private void btnMultiPlayer_Click(object sender, System.Windows.RoutedEventArgs e) {
-			bool navigated;
-			navigated = this.NavigationService.Navigate(new System.Uri(ResourceStrings.ReadString(18745), ((System.UriKind)(Constants.GetValue(9274)))));
+			this.NavigationService.Navigate(new System.Uri(ResourceStrings.ReadString(18745), ((System.UriKind)(Constants.GetValue(9274)))));
 		}
     }
 }
