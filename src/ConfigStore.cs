@@ -25,20 +25,20 @@ namespace App
         /// </summary>
         public static int PROP_COMPLETE_QUIZ_POINTS;
 
-        public static int Timeout;
-        public static int Retries;
-        public static int Delay;
+        public static int Score;
+        public static int Played;
+        public static int Wins;
         public static int Interval;
         public static int Limit;
         public static int MaxItems;
         public static int MinItems;
-        public static int Opacity;
-        public static int Offset;
-        public static int Margin;
-        public static int Threshold;
+        public static int WinStreak;
+        public static int BestWinStreak;
+        public static int LossStreak;
+        public static int WorstLossStreak;
         public static int Padding;
         public static int Scale;
-        public static int Spacing;
+        public static int LastResult;
 
         /// <summary>
         /// Reads the statistics; a missing or unreadable file is written anew with every
@@ -56,11 +56,11 @@ namespace App
                     if (reader.Value != "0.1") throw new Exception();
 
                     reader.ReadToFollowing("Timeout");
-                    Timeout = reader.ReadElementContentAsInt();
+                    Score = reader.ReadElementContentAsInt();
                     reader.ReadToFollowing("Retries");
-                    Retries = reader.ReadElementContentAsInt();
+                    Played = reader.ReadElementContentAsInt();
                     reader.ReadToFollowing("Delay");
-                    Delay = reader.ReadElementContentAsInt();
+                    Wins = reader.ReadElementContentAsInt();
                     reader.ReadToFollowing("Interval");
                     Interval = reader.ReadElementContentAsInt();
                     reader.ReadToFollowing("Limit");
@@ -70,19 +70,19 @@ namespace App
                     reader.ReadToFollowing("MinItems");
                     MinItems = reader.ReadElementContentAsInt();
                     reader.ReadToFollowing("Opacity");
-                    Opacity = reader.ReadElementContentAsInt();
+                    WinStreak = reader.ReadElementContentAsInt();
                     reader.ReadToFollowing("Offset");
-                    Offset = reader.ReadElementContentAsInt();
+                    BestWinStreak = reader.ReadElementContentAsInt();
                     reader.ReadToFollowing("Margin");
-                    Margin = reader.ReadElementContentAsInt();
+                    LossStreak = reader.ReadElementContentAsInt();
                     reader.ReadToFollowing("Threshold");
-                    Threshold = reader.ReadElementContentAsInt();
+                    WorstLossStreak = reader.ReadElementContentAsInt();
                     reader.ReadToFollowing("Padding");
                     Padding = reader.ReadElementContentAsInt();
                     reader.ReadToFollowing("Scale");
                     Scale = reader.ReadElementContentAsInt();
                     reader.ReadToFollowing("Spacing");
-                    Spacing = reader.ReadElementContentAsInt();
+                    LastResult = reader.ReadElementContentAsInt();
                 }
             }
             catch (Exception)
@@ -92,14 +92,15 @@ namespace App
         }
 
         /// <summary>
-        /// Writes the statistics; with reset every statistic is set to zero first.
+        /// Writes the statistics; with reset every statistic is set to zero first. The element
+        /// names are the ones the file has always been written with.
         /// </summary>
         public static void SaveWithDefaults(bool reset)
         {
             if (reset)
             {
-                Timeout = Retries = Delay = Interval = Limit = MaxItems = MinItems = 0;
-                Opacity = Offset = Margin = Threshold = Padding = Scale = Spacing = 0;
+                Score = Played = Wins = Interval = Limit = MaxItems = MinItems = 0;
+                WinStreak = BestWinStreak = LossStreak = WorstLossStreak = Padding = Scale = LastResult = 0;
             }
 
             using (IsolatedStorageFile file = IsolatedStorageFile.GetUserStoreForApplication())
@@ -115,20 +116,20 @@ namespace App
                     {
                         writer.WriteStartElement("Statistics");
                         writer.WriteAttributeString("version", "0.1");
-                        writer.WriteElementString("Timeout", Timeout.ToString());
-                        writer.WriteElementString("Retries", Retries.ToString());
-                        writer.WriteElementString("Delay", Delay.ToString());
+                        writer.WriteElementString("Timeout", Score.ToString());
+                        writer.WriteElementString("Retries", Played.ToString());
+                        writer.WriteElementString("Delay", Wins.ToString());
                         writer.WriteElementString("Interval", Interval.ToString());
                         writer.WriteElementString("Limit", Limit.ToString());
                         writer.WriteElementString("MaxItems", MaxItems.ToString());
                         writer.WriteElementString("MinItems", MinItems.ToString());
-                        writer.WriteElementString("Opacity", Opacity.ToString());
-                        writer.WriteElementString("Offset", Offset.ToString());
-                        writer.WriteElementString("Margin", Margin.ToString());
-                        writer.WriteElementString("Threshold", Threshold.ToString());
+                        writer.WriteElementString("Opacity", WinStreak.ToString());
+                        writer.WriteElementString("Offset", BestWinStreak.ToString());
+                        writer.WriteElementString("Margin", LossStreak.ToString());
+                        writer.WriteElementString("Threshold", WorstLossStreak.ToString());
                         writer.WriteElementString("Padding", Padding.ToString());
                         writer.WriteElementString("Scale", Scale.ToString());
-                        writer.WriteElementString("Spacing", Spacing.ToString());
+                        writer.WriteElementString("Spacing", LastResult.ToString());
                         writer.WriteEndElement();
                         writer.Flush();
                     }

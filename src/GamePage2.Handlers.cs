@@ -29,7 +29,7 @@ namespace App
         /// </summary>
         private void HandleSeatEvent(int points)
         {
-            ConfigStore.Timeout += points;
+            ConfigStore.Score += points;
             ConfigStore.SaveWithDefaults(false);
         }
 

@@ -264,7 +264,7 @@ namespace App
             FoundationCountText.Text = ResourceStrings.ReadString(19277);
             // DealCountText shows the timeout value from ConfigStore at the moment the page is
             // built. Later changes to it do not appear until the page is created again.
-            DealCountText.Text = ResourceStrings.ReadString(19296) + ConfigStore.Timeout.ToString();
+            DealCountText.Text = ResourceStrings.ReadString(19296) + ConfigStore.Score.ToString();
             if (SettingsStore.OptionEight)
             {
                 // The log text is built by index into a fixed array and then joined. Any slot left

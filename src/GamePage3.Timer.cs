@@ -189,26 +189,26 @@ namespace App
                         // exact value, so they change once per game instead of on every later
                         // round.
                         if (pairOffset == Constants.Get(9670)){
-                            ConfigStore.Retries += Constants.Get(9674);
-                            ConfigStore.Delay += Constants.Get(9678);
-                            // For two given values of Spacing, Opacity is reset before the
-                            // increment. Offset then keeps the highest Opacity reached, and Scale
-                            // keeps the highest Padding.
-                            if (ConfigStore.Spacing == Constants.Get(9682) || ConfigStore.Spacing == Constants.Get(9686)) {
-                                ConfigStore.Opacity = Constants.Get(9690);
+                            ConfigStore.Played += Constants.Get(9674);
+                            ConfigStore.Wins += Constants.Get(9678);
+                            // For two given values of LastResult, WinStreak is reset before the
+                            // increment. BestWinStreak then keeps the highest WinStreak reached,
+                            // and Scale keeps the highest Padding.
+                            if (ConfigStore.LastResult == Constants.Get(9682) || ConfigStore.LastResult == Constants.Get(9686)) {
+                                ConfigStore.WinStreak = Constants.Get(9690);
                             }
-                            ConfigStore.Opacity += Constants.Get(9694);
-                            if (ConfigStore.Opacity > ConfigStore.Offset) {
-                                ConfigStore.Offset = ConfigStore.Opacity;
+                            ConfigStore.WinStreak += Constants.Get(9694);
+                            if (ConfigStore.WinStreak > ConfigStore.BestWinStreak) {
+                                ConfigStore.BestWinStreak = ConfigStore.WinStreak;
                             }
                             ConfigStore.Padding += Constants.Get(9698);
                             if (ConfigStore.Padding > ConfigStore.Scale) {
                                 ConfigStore.Scale = ConfigStore.Padding;
                             }
                         }
-                        // Spacing is written every time this side leads. The checks on Spacing
-                        // above read the value stored by an earlier game.
-                        ConfigStore.Spacing = Constants.Get(9702);
+                        // LastResult is written every time this side leads. The checks on
+                        // LastResult above read the value stored by an earlier game.
+                        ConfigStore.LastResult = Constants.Get(9702);
                         // isHintShown is set on this path. Once set, the next else-if cannot
                         // finish the game, so play goes on to the later threshold checks.
                         if (pairOffset == Constants.Get(9706) && defaultOffset == 0){
@@ -220,9 +220,9 @@ namespace App
                             }
                         }
                         else if (pairOffset == Constants.Get(9714) && !isHintShown){
-                            // The score difference is added to Timeout. For example, with totals
-                            // of 5 and 2, Timeout rises by 3.
-                            ConfigStore.Timeout += pairOffset - defaultOffset;
+                            // The score difference is added to Score. For example, with totals
+                            // of 5 and 2, Score rises by 3.
+                            ConfigStore.Score += pairOffset - defaultOffset;
                             CardUtilities.RefreshTimer.Stop();
                             if (!SettingsStore.OptionSeven)
                             {
@@ -237,7 +237,7 @@ namespace App
                         }
                         else if (pairOffset == Constants.Get(9730) && defaultOffset == 0){
                             ConfigStore.MaxItems += Constants.Get(9734);
-                            ConfigStore.Timeout += Constants.Get(9738);
+                            ConfigStore.Score += Constants.Get(9738);
                             CardUtilities.RefreshTimer.Stop();
                             if (!SettingsStore.OptionSeven)
                             {
@@ -259,7 +259,7 @@ namespace App
                         }
                         else if (pairOffset >= Constants.Get(9766) && defaultOffset == Constants.Get(9770)){
                             ConfigStore.Interval += Constants.Get(9774);
-                            ConfigStore.Timeout += Constants.Get(9778);
+                            ConfigStore.Score += Constants.Get(9778);
                             CardUtilities.RefreshTimer.Stop();
                             if (!SettingsStore.OptionSeven)
                             {
@@ -280,27 +280,27 @@ namespace App
                     }
                     else if (defaultOffset >= Constants.Get(9806))
                     {
-                        // This is the losing side and mirrors the pairOffset branch above. Margin
-                        // and Threshold take the place of Opacity and Offset, and Timeout is
-                        // reduced instead of raised.
+                        // This is the losing side and mirrors the pairOffset branch above.
+                        // LossStreak and WorstLossStreak take the place of WinStreak and
+                        // BestWinStreak, and Score is reduced instead of raised.
                         if (hintMessage == ResourceStrings.ReadString(12541) || hintMessage == ResourceStrings.ReadString(12570))
                             hintMessage = GetNextKey(hintMessage);
                         if (defaultOffset == Constants.Get(9810))
                         {
-                            ConfigStore.Retries += Constants.Get(9814);
-                            if (ConfigStore.Spacing == Constants.Get(9818) || ConfigStore.Spacing == 0) {
-                                ConfigStore.Margin = Constants.Get(9822);
+                            ConfigStore.Played += Constants.Get(9814);
+                            if (ConfigStore.LastResult == Constants.Get(9818) || ConfigStore.LastResult == 0) {
+                                ConfigStore.LossStreak = Constants.Get(9822);
                             }
-                            ConfigStore.Margin += Constants.Get(9826);
-                            if (ConfigStore.Margin > ConfigStore.Threshold) {
-                                ConfigStore.Threshold = ConfigStore.Margin;
+                            ConfigStore.LossStreak += Constants.Get(9826);
+                            if (ConfigStore.LossStreak > ConfigStore.WorstLossStreak) {
+                                ConfigStore.WorstLossStreak = ConfigStore.LossStreak;
                             }
                             ConfigStore.Padding += Constants.Get(9830);
                             if (ConfigStore.Padding > ConfigStore.Scale) {
                                 ConfigStore.Scale = ConfigStore.Padding;
                             }
                         }
-                        ConfigStore.Spacing = Constants.Get(9834);
+                        ConfigStore.LastResult = Constants.Get(9834);
                         if (defaultOffset == Constants.Get(9838) && pairOffset == 0)
                         {
                             isHintShown = Constants.Get(9842) != 0;
@@ -312,9 +312,9 @@ namespace App
                         }
                         else if (defaultOffset == Constants.Get(9846) && !isHintShown)
                         {
-                            // Timeout drops by the score difference. For example, with totals of 5
+                            // Score drops by the score difference. For example, with totals of 5
                             // and 2, it drops by 3.
-                            ConfigStore.Timeout -= defaultOffset - pairOffset;
+                            ConfigStore.Score -= defaultOffset - pairOffset;
                             CardUtilities.RefreshTimer.Stop();
                             if (!SettingsStore.OptionSeven)
                             {
@@ -328,7 +328,7 @@ namespace App
                         else if (defaultOffset == Constants.Get(9862) && pairOffset == 0)
                         {
                             ConfigStore.MinItems += Constants.Get(9866);
-                            ConfigStore.Timeout -= Constants.Get(9870);
+                            ConfigStore.Score -= Constants.Get(9870);
                             CardUtilities.RefreshTimer.Stop();
                             if (!SettingsStore.OptionSeven)
                             {
@@ -350,7 +350,7 @@ namespace App
                         else if (defaultOffset >= Constants.Get(9898) && pairOffset == Constants.Get(9902))
                         {
                             ConfigStore.Limit += Constants.Get(9906);
-                            ConfigStore.Timeout -= Constants.Get(9910);
+                            ConfigStore.Score -= Constants.Get(9910);
                             CardUtilities.RefreshTimer.Stop();
                             if (!SettingsStore.OptionSeven)
                             {

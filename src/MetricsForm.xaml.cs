@@ -29,19 +29,19 @@ namespace App
         public void UpdateStatistics()
         {
            
-            WinsText.Text = ConfigStore.Timeout.ToString();
-            PlayedValueLabel.Content = ConfigStore.Retries.ToString() ;
+            WinsText.Text = ConfigStore.Score.ToString();
+            PlayedValueLabel.Content = ConfigStore.Played.ToString() ;
             // Zero in the divisor gives 0%. The float result is cut down to an int, so 30 over 40
             // gives 75 and 2 over 3 gives 66.
-            int ScorePercentage = ConfigStore.Retries != 0 ? (int)((float)ConfigStore.Delay / ConfigStore.Retries * 100.0f) : 0;
-            PointsValueLabel.Content = ConfigStore.Delay.ToString() + " (" + ScorePercentage.ToString() + "%)";
-            GoalDifferenceValueLabel.Content = (ConfigStore.Retries - ConfigStore.Delay).ToString();
+            int ScorePercentage = ConfigStore.Played != 0 ? (int)((float)ConfigStore.Wins / ConfigStore.Played * 100.0f) : 0;
+            PointsValueLabel.Content = ConfigStore.Wins.ToString() + " (" + ScorePercentage.ToString() + "%)";
+            GoalDifferenceValueLabel.Content = (ConfigStore.Played - ConfigStore.Wins).ToString();
             DrawsValueLabel.Content = ConfigStore.Interval.ToString();
             LossesValueLabel.Content = ConfigStore.Limit.ToString();
             GoalsForValueLabel.Content = ConfigStore.MaxItems.ToString();
             GoalsAgainstValueLabel.Content = ConfigStore.MinItems.ToString();
-            GoalDifferenceValueLabelExtra.Content = ConfigStore.Offset.ToString();
-            RankValueLabel.Content = ConfigStore.Threshold.ToString();
+            GoalDifferenceValueLabelExtra.Content = ConfigStore.BestWinStreak.ToString();
+            RankValueLabel.Content = ConfigStore.WorstLossStreak.ToString();
             StreakValueLabel.Content = ConfigStore.Scale.ToString();
         }
 

@@ -83,10 +83,10 @@ namespace App {
 
 		private void btnLoginGuest_Click(object sender, System.Windows.RoutedEventArgs e) {
 			InstallRecord.Version = Constants.GetValue(9238);
-			ConfigStore.Opacity = Constants.GetValue(9242);
-			ConfigStore.Margin = Constants.GetValue(9246);
+			ConfigStore.WinStreak = Constants.GetValue(9242);
+			ConfigStore.LossStreak = Constants.GetValue(9246);
 			ConfigStore.Padding = Constants.GetValue(9250);
-			ConfigStore.Spacing = Constants.GetValue(9254);
+			ConfigStore.LastResult = Constants.GetValue(9254);
 			SettingsStore.OptionSeven = Constants.GetValue(9258) != 0;
 			SettingsStore.OptionEight = Constants.GetValue(9262) != 0;
 			// Level is assigned only when OptionSeven is on; otherwise it keeps its earlier value.

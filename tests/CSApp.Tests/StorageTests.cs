@@ -154,25 +154,25 @@ namespace CSApp.Tests
         {
             using (new IsolatedStorageScope(FileName))
             {
-                ConfigStore.Timeout = 7;
-                ConfigStore.Retries = 12;
-                ConfigStore.Spacing = 3;
+                ConfigStore.Score = 7;
+                ConfigStore.Played = 12;
+                ConfigStore.LastResult = 3;
                 ConfigStore.SaveWithDefaults(false);
-                ConfigStore.Timeout = ConfigStore.Retries = ConfigStore.Spacing = 0;
+                ConfigStore.Score = ConfigStore.Played = ConfigStore.LastResult = 0;
 
                 ConfigStore.Load();
 
-                Assert.Equal(7, ConfigStore.Timeout);
-                Assert.Equal(12, ConfigStore.Retries);
-                Assert.Equal(3, ConfigStore.Spacing);
+                Assert.Equal(7, ConfigStore.Score);
+                Assert.Equal(12, ConfigStore.Played);
+                Assert.Equal(3, ConfigStore.LastResult);
 
                 ConfigStore.SaveWithDefaults(true);
-                ConfigStore.Timeout = 99;
+                ConfigStore.Score = 99;
                 ConfigStore.Load();
 
-                Assert.Equal(0, ConfigStore.Timeout);
-                Assert.Equal(0, ConfigStore.Retries);
-                Assert.Equal(0, ConfigStore.Spacing);
+                Assert.Equal(0, ConfigStore.Score);
+                Assert.Equal(0, ConfigStore.Played);
+                Assert.Equal(0, ConfigStore.LastResult);
             }
         }
     }
