@@ -15,13 +15,13 @@ namespace App
         /// </summary>
         private void PlayCue(Deck deck, int index, ValueCapture first, ValueCapture second = null, ValueCapture third = null, ValueCapture fourth = null)
         {
-            if ((!SettingsStore.OptionThree))
+            if ((!SettingsStore.SoundOn))
             {
                 return;
             }
 
             // With both offsets at their configured values the method does nothing, even when
-            // OptionThree is on.
+            // SoundOn is on.
             if (pairOffset == Constants.GetInt(12410)
                 && defaultOffset == Constants.GetInt(12414))
             {

@@ -10,48 +10,49 @@ using System.Xml;
     
     
     /// <summary>
-    /// ContainsUsernamePasswordCache
+    /// The player's options, kept in isolated storage as CacheCookies.xml. Each option is stored
+    /// under the element named in its comment.
     /// </summary>
     public sealed class SettingsStore
     {
         
         /// <summary>
-        /// Gets or sets a value indicating whether RememberMeUsername.
+        /// Whether the game plays its sounds; stored as RememberMeUsername.
         /// </summary>
-        public static bool OptionThree;
+        public static bool SoundOn;
 
         /// <summary>
-        /// Gets or sets a value indicating whether RememberMePassword.
+        /// Stored as RememberMePassword.
         /// </summary>
         public static bool OptionFour;
 
         /// <summary>
-        /// Gets or sets a value indicating whether AutoLogin.
+        /// Stored as AutoLogin.
         /// </summary>
         public static bool OptionNine;
 
         /// <summary>
-        /// Gets or sets a value indicating DataBase Type.
+        /// The delay, 0 to 50 ms, that the game's timers add; stored as DataBaseType.
         /// </summary>
         public static int Level;
 
         /// <summary>
-        /// Gets or sets a value indicating whether UseCertificate.
+        /// Stored as UseCertificate.
         /// </summary>
         public static bool OptionFive;
         
         /// <summary>
-        /// Gets or sets a value indicating whether RememberMe.
+        /// Stored as RememberMe.
         /// </summary>
         public static bool OptionSix;
 
         /// <summary>
-        /// Gets or sets a value indicating whether UseCache.
+        /// Stored as UseCache.
         /// </summary>
         public static bool OptionTwo;
 
         /// <summary>
-        /// Gets or sets a value indicating whether IsDebugMode.
+        /// Not stored.
         /// </summary>
         public static bool OptionSeven;
 
@@ -79,7 +80,7 @@ using System.Xml;
                     if (Level < 0 || Level > 50) throw new Exception();
           
                     reader.ReadToFollowing("RememberMeUsername");
-                    OptionThree = reader.ReadElementContentAsBoolean();
+                    SoundOn = reader.ReadElementContentAsBoolean();
                     reader.ReadToFollowing("RememberMePassword");
                     OptionFour = reader.ReadElementContentAsBoolean();
                     reader.ReadToFollowing("UseCertificate");
@@ -110,7 +111,7 @@ using System.Xml;
                 OptionFour = noCache;
                 OptionFive = noCache;
                 OptionSix = noCache;
-                OptionThree = noCache;
+                SoundOn = noCache;
                 OptionTwo = noCache;
                 OptionSeven = Constants.DEBUG_MODE;
                 OptionEight = Constants.REMOVE_CACHED_FILES;
@@ -139,7 +140,7 @@ using System.Xml;
                         writer.WriteEndElement();
 
                         writer.WriteStartElement("RememberMeUsername");
-                        writer.WriteValue(OptionThree);
+                        writer.WriteValue(SoundOn);
                         writer.WriteEndElement();
                         writer.WriteStartElement("RememberMePassword");
                         writer.WriteValue(OptionFour);

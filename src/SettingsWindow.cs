@@ -31,7 +31,7 @@ namespace App {
                 this.SourceComboBox.SelectedIndex = 1;
 
             this.VolumeSlider.Value = (50 - SettingsStore.Level) / 50.0;
-            this.SoundOnCheckBox.IsChecked = SettingsStore.OptionThree;
+            this.SoundOnCheckBox.IsChecked = SettingsStore.SoundOn;
             this.OptionOneCheckBox.IsChecked = SettingsStore.OptionFive;
             this.OptionTwoCheckBox.IsChecked = SettingsStore.OptionSix;
             this.OptionThreeCheckBox.IsChecked = SettingsStore.OptionFour;
@@ -61,7 +61,7 @@ namespace App {
             // and a value of 0 gives 50.
             SettingsStore.Level = Convert.ToInt32(50 - VolumeSlider.Value * 50);
 
-            SettingsStore.OptionThree = SoundOnCheckBox.IsChecked.Value;
+            SettingsStore.SoundOn = SoundOnCheckBox.IsChecked.Value;
             SettingsStore.OptionFive = OptionOneCheckBox.IsChecked.Value;
             SettingsStore.OptionSix = OptionTwoCheckBox.IsChecked.Value;
             SettingsStore.OptionFour = OptionThreeCheckBox.IsChecked.Value;

@@ -19,7 +19,7 @@ namespace CSApp.Tests
         private static void SetEveryOption()
         {
             SettingsStore.OptionTwo = true;
-            SettingsStore.OptionThree = true;
+            SettingsStore.SoundOn = true;
             SettingsStore.OptionFour = true;
             SettingsStore.OptionFive = true;
             SettingsStore.OptionSix = true;
@@ -30,7 +30,7 @@ namespace CSApp.Tests
         private static void AssertDefaults()
         {
             Assert.False(SettingsStore.OptionTwo);
-            Assert.False(SettingsStore.OptionThree);
+            Assert.False(SettingsStore.SoundOn);
             Assert.False(SettingsStore.OptionFour);
             Assert.False(SettingsStore.OptionFive);
             Assert.False(SettingsStore.OptionSix);
@@ -50,13 +50,13 @@ namespace CSApp.Tests
                 SettingsStore.Level = 25;
                 SettingsStore.SaveSettings(false);
                 SettingsStore.OptionTwo = SettingsStore.OptionFour = SettingsStore.OptionNine = false;
-                SettingsStore.OptionThree = SettingsStore.OptionFive = SettingsStore.OptionSix = true;
+                SettingsStore.SoundOn = SettingsStore.OptionFive = SettingsStore.OptionSix = true;
                 SettingsStore.Level = 1;
 
                 SettingsStore.LoadSettings();
 
                 Assert.True(SettingsStore.OptionTwo);
-                Assert.False(SettingsStore.OptionThree);
+                Assert.False(SettingsStore.SoundOn);
                 Assert.True(SettingsStore.OptionFour);
                 Assert.False(SettingsStore.OptionFive);
                 Assert.False(SettingsStore.OptionSix);
