@@ -78,11 +78,11 @@ namespace App
                             // Indexes count back from the end of Board.Children, so this relies on
                             // the trailing children being Buttons; any other element type makes
                             // the cast throw.
-                            Button sndr = (Button)Board.Children.ElementAt(Board.Children.Count() - cntIdx);
+                            Button button = (Button)Board.Children.ElementAt(Board.Children.Count() - cntIdx);
 
-                            sndr.MouseEnter -= new MouseEventHandler(OnMouseEnter);
-                            sndr.Click -= new RoutedEventHandler(OnbtnClick2);
-                            sndr.MouseLeave -= new MouseEventHandler(OnMouseLeave);
+                            button.MouseEnter -= new MouseEventHandler(OnMouseEnter);
+                            button.Click -= new RoutedEventHandler(OnbtnClick2);
+                            button.MouseLeave -= new MouseEventHandler(OnMouseLeave);
                         }
                     }
 

@@ -44,8 +44,8 @@ namespace App
             // From here on, board and newBoard refer to the same deck.
             board = newBoard;
 
-            Button[] cb = new Button[Constants.GetInt(5070)];
-            Image[] ci = new Image[Constants.GetInt(5074)];
+            Button[] btnArr = new Button[Constants.GetInt(5070)];
+            Image[] imageArr = new Image[Constants.GetInt(5074)];
             Button suitButton = new Button();
             Image suitImage = new Image();
             int i = Constants.GetInt(5078);
@@ -56,30 +56,30 @@ namespace App
             // also hold that many entries.
             while (i < Constants.GetInt(5142))
             {
-                cb[i] = new Button();
-                ci[i] = new Image();
+                btnArr[i] = new Button();
+                imageArr[i] = new Image();
                 ValueCapture card = new ValueCapture(newBoard.GetCard(i).GetInitialValue(), newBoard.GetCard(i).GetTarget());
-                ci[i].SetValue(Image.SourceProperty, new BitmapImage(new Uri(CardUtilities.FormatCard(card), (UriKind)Constants.GetInt(5086))));
-                cb[i].Content = ci[i];
+                imageArr[i].SetValue(Image.SourceProperty, new BitmapImage(new Uri(CardUtilities.FormatCard(card), (UriKind)Constants.GetInt(5086))));
+                btnArr[i].Content = imageArr[i];
                 // Tag carries the card's index as text, so a clicked button can be traced back to
                 // its slot.
-                cb[i].Tag = i.ToString();
-                cb[i].Width = Constants.GetDouble(5090);
-                cb[i].Height = Constants.GetDouble(5098);
+                btnArr[i].Tag = i.ToString();
+                btnArr[i].Width = Constants.GetDouble(5090);
+                btnArr[i].Height = Constants.GetDouble(5098);
                 // Xlocation grows each pass, which spreads the buttons horizontally from a fixed
                 // left offset.
-                cb[i].Margin = new Thickness(Constants.GetInt(5106) + Xlocation, Constants.GetDouble(5110), Constants.GetDouble(5118), Constants.GetDouble(5126));
+                btnArr[i].Margin = new Thickness(Constants.GetInt(5106) + Xlocation, Constants.GetDouble(5110), Constants.GetDouble(5118), Constants.GetDouble(5126));
 
                 // Handlers and the hand cursor are attached only on request. Otherwise the cards
                 // are display-only.
                 if (clickable)
                 {
-                    cb[i].MouseEnter += new MouseEventHandler(OnMouseEnter);
-                    cb[i].Click += new RoutedEventHandler(OnBtnClickWin);
-                    cb[i].MouseLeave += new MouseEventHandler(OnMouseLeave);
-                    cb[i].Cursor = Cursors.Hand;
+                    btnArr[i].MouseEnter += new MouseEventHandler(OnMouseEnter);
+                    btnArr[i].Click += new RoutedEventHandler(OnBtnClickWin);
+                    btnArr[i].MouseLeave += new MouseEventHandler(OnMouseLeave);
+                    btnArr[i].Cursor = Cursors.Hand;
                 }
-                this.Board.Children.Add(cb[i]);
+                this.Board.Children.Add(btnArr[i]);
                 i += Constants.GetInt(5134);
                 Xlocation += Constants.GetInt(5138);
             }

@@ -13,18 +13,18 @@ namespace App {
         private void Map_KeyUp(object sender, KeyEventArgs e) {
             // The key's enum name is split into characters. The constant index must be within that
             // name's length, or the lookup throws.
-            char[] ankleWrap = e . Key . ToString() . ToCharArray();
-            char cowboy = ankleWrap [ Constants.GetInt(12546) ];
+            char[] keyName = e . Key . ToString() . ToCharArray();
+            char letter = keyName [ Constants.GetInt(12546) ];
             // Non-letter keys such as digits or arrows are ignored and neither extend nor clear
             // the buffer.
-            if (Char.IsLetter(cowboy)) {
+            if (Char.IsLetter(letter)) {
                 // Letters are upper-cased, so the sequences match regardless of Shift or Caps
                 // Lock. The buffer is cleared only when a sequence fires, so it keeps growing
                 // until one does.
-                bestTimeLabel += cowboy.ToString().ToUpper();
+                typedLetters += letter.ToString().ToUpper();
                 // Contains rather than equality lets a sequence match after any stray letters
                 // typed before it.
-                if (bestTimeLabel.Contains(ResourceStrings.ReadString(19221))) {
+                if (typedLetters.Contains(ResourceStrings.ReadString(19221))) {
                     // Flips OptionTen. Each branch assigns a constant, so this only acts as a
                     // toggle if the two constants differ in whether they are zero.
                     if (SettingsStore.OptionTen) {
@@ -40,9 +40,9 @@ namespace App {
                     RenderPile(wastePile, new ValueCapture(Constants.GetInt(12574), (Rank)Constants.GetInt(12578)), ResourceStrings.ReadString(12561));
                     // Clearing the buffer stops the same sequence from firing again on the next
                     // letter.
-                    bestTimeLabel = "";
+                    typedLetters = "";
                 }
-                else if (bestTimeLabel.Contains(ResourceStrings.ReadString(19228))) {
+                else if (typedLetters.Contains(ResourceStrings.ReadString(19228))) {
                     // The first slot is set on its own, before the loop fills the rest of the
                     // board.
                     board.SetCard(new ValueCapture(Constants.GetInt(12582), (Rank)Constants.GetInt(12586)), Constants.GetInt(12590));
@@ -58,9 +58,9 @@ namespace App {
                         remaining -= Constants.GetInt(12622);
                         slot += Constants.GetInt(12626);
                     }
-                    bestTimeLabel = "";
+                    typedLetters = "";
                 }
-                else if (bestTimeLabel.Contains(ResourceStrings.ReadString(19239))) {
+                else if (typedLetters.Contains(ResourceStrings.ReadString(19239))) {
                     // Same pattern as the board branch, but the loop cards take their value from
                     // the counter cardValue and their owner from currentPlayer.
                     wastePile.SetCard(new ValueCapture(Constants.GetInt(12634), (Rank)Constants.GetInt(12638)), Constants.GetInt(12642));
@@ -82,7 +82,7 @@ namespace App {
                     // The waste pile is redrawn only after all the slot writes, so it shows the
                     // final layout.
                     RenderPile(wastePile, new ValueCapture(Constants.GetInt(12698), (Rank)Constants.GetInt(12702)), ResourceStrings.ReadString(12561));
-                    bestTimeLabel = "";
+                    typedLetters = "";
                 }
             }
         }

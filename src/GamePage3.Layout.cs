@@ -62,7 +62,7 @@ namespace App
             elapsedSeconds = fourthSuitOffset = thirdSuitOffset = hintCount = Constants.GetInt(13090);
             pairOffset = defaultOffset = Constants.GetInt(13094);
             blinkIndex = Constants.GetInt(13098);
-            bestTimeLabel = "";
+            typedLetters = "";
             dragCurrent = player;
             // The starting lastPosition is random, so two screens opened with the same piles can
             // still differ in this field.

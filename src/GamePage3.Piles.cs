@@ -273,65 +273,65 @@ namespace App
         {
             // Scores: a joker or a card whose target equals currentPlayer scores 1000 or more, and
             // any other first card scores its plain value.
-            int inElemA;
+            int firstScore;
             if (CardUtilities.IsJoker(first))
             {
-                inElemA = 1000;
+                firstScore = 1000;
             }
             else if (first.GetTarget() == currentPlayer)
             {
-                inElemA = first.GetInitialValue() + 1000;
+                firstScore = first.GetInitialValue() + 1000;
             }
             else
             {
-                inElemA = first.GetInitialValue();
+                firstScore = first.GetInitialValue();
             }
             //same check here
-            int inElemB;
+            int secondScore;
             if (CardUtilities.IsJoker(second))
             {
-                inElemB = 1000;
+                secondScore = 1000;
             }
             else if (second.GetTarget() == currentPlayer)
             {
-                inElemB = second.GetInitialValue() + 1000;
+                secondScore = second.GetInitialValue() + 1000;
             }
             else if (second.GetTarget() == first.GetTarget())
             {
-                inElemB = second.GetInitialValue();
+                secondScore = second.GetInitialValue();
             }
             else
             {
-                inElemB = 2000;
+                secondScore = 2000;
             }
             //same check here
-            int inElemC;
+            int thirdScore;
             if (CardUtilities.IsJoker(third))
             {
-                inElemC = 1000;
+                thirdScore = 1000;
             }
             else if (third.GetTarget() == currentPlayer)
             {
-                inElemC = third.GetInitialValue() + 1000;
+                thirdScore = third.GetInitialValue() + 1000;
             }
             else if (third.GetTarget() == first.GetTarget())
             {
-                inElemC = third.GetInitialValue();
+                thirdScore = third.GetInitialValue();
             }
             else
             {
-                inElemC = 3000;
+                thirdScore = 3000;
             }
 
 
             // The checks run from first to third, so on a tie the earlier card wins. For example,
             // two jokers as first and second both score 1000, and the first is picked.
             int max;//choosing the one card out of the 3
-            if (inElemA == System.Math.Max(inElemA, System.Math.Max(inElemB, inElemC)))
+            if (firstScore == System.Math.Max(firstScore, System.Math.Max(secondScore, thirdScore)))
             {
                 max = 0;//first
             }
-            else if (inElemB == System.Math.Max(inElemA, System.Math.Max(inElemB, inElemC)))
+            else if (secondScore == System.Math.Max(firstScore, System.Math.Max(secondScore, thirdScore)))
             {
                 max = 1;//second
             }

@@ -162,7 +162,7 @@ namespace App {
 
         private int defaultOffset;
 
-        private string bestTimeLabel;
+        private string typedLetters;
 
         private int dealCycle;
 

@@ -206,8 +206,8 @@ namespace App
             // account link opens the logout dialog.
             if (InstallRecord.IsFirstRun == true)
             {
-                LogoutDialog acccountMod = new LogoutDialog();
-                acccountMod.Show();
+                LogoutDialog logoutDialog = new LogoutDialog();
+                logoutDialog.Show();
             }
             else
             {
@@ -218,8 +218,8 @@ namespace App
 
         private void elNetworkStatus_MouseEnter(object sender, MouseEventArgs e)
         {
-            Ellipse girl = (Ellipse)sender;
-            ToolTip toolTip = (ToolTip)ToolTipService.GetToolTip(girl);
+            Ellipse indicator = (Ellipse)sender;
+            ToolTip toolTip = (ToolTip)ToolTipService.GetToolTip(indicator);
             // The cast holds because every assignment to Fill in this class uses a
             // SolidColorBrush.
             if (((SolidColorBrush)NetworkStatusIndicator.Fill).Color == Colors.Green)

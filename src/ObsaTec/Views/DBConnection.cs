@@ -18,7 +18,7 @@ namespace ObsaTec.Views
         /// </summary>
         public DBConnection()
         {
-            this.theDBC = new ObsaTec.DBConnectNew.ageServicePortTypeClient();
+            this.client = new ObsaTec.DBConnectNew.ageServicePortTypeClient();
         }
 
         
@@ -28,9 +28,9 @@ namespace ObsaTec.Views
         /// <returns>Return value of GetClient</returns>
         public ageServicePortTypeClient GetClient()
         {
-            return this.theDBC;
+            return this.client;
         }
 
-        private ageServicePortTypeClient theDBC;
+        private ageServicePortTypeClient client;
     }
 }
