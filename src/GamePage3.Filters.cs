@@ -31,11 +31,11 @@ namespace App
     /// <summary>
     /// Same rule as MatchFilterOne; only the constant used for jokers differs.
     /// </summary>
-    private sealed class BonusRequest
+    private sealed class MatchFilterTwo
     {
         public OffsetFilter Scope;
         public ValueCapture Reference;
-        public BonusRequest()
+        public MatchFilterTwo()
         {
         }
 
@@ -50,11 +50,11 @@ namespace App
     /// <summary>
     /// Same rule as MatchFilterOne, with its own joker constant.
     /// </summary>
-    private sealed class ChimeRequest
+    private sealed class MatchFilterThree
     {
         public OffsetFilter Scope;
         public ValueCapture Reference;
-        public ChimeRequest()
+        public MatchFilterThree()
         {
         }
 
